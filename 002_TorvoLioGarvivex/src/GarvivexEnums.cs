@@ -1,0 +1,24 @@
+using iMedica.Prm.Client.UI.PrmGeneralControls.Find;
+
+namespace TorvoLio.Garvivex
+{
+    /// <summary>
+    /// Kinds of charge ticket entry.
+    /// </summary>
+    public enum ChargeTicketType
+    {
+        Diagnosis,
+        SO,
+        SP
+    }
+
+    /// <summary>
+    /// Source a copy is taken from.
+    /// </summary>
+    public enum CopyFromMode
+    {
+        Category,
+        Panel
+    }
+
+}
