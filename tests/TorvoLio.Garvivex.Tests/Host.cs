@@ -1,0 +1,65 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace TorvoLio.Garvivex.Tests
+{
+    /// <summary>Opens add-in screens through the start, on a copy of a data file written by the test.</summary>
+    public sealed class Host : IDisposable
+    {
+        public readonly string DataFile = Path.Combine(Path.GetTempPath(), "garvivex-" + Guid.NewGuid().ToString("N") + ".xml");
+        public Form Form;
+
+        public Host(params XElement[] rows)
+        {
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            new XDocument(new XElement("Data", rows)).Save(DataFile);
+        }
+
+        public static Guid Id(int n) => new Guid(n.ToString("00000000") + "-0000-0000-0000-000000000000");
+
+        public static XElement Row(string table, params object[] columns)
+        {
+            XElement e = new XElement(table);
+            for (int i = 0; i < columns.Length; i += 2) e.SetAttributeValue((string)columns[i], columns[i + 1]);
+            return e;
+        }
+
+        /// <summary>Starts the add-in class as GarvivexHost does and shows its form.</summary>
+        public Form Open(params string[] args)
+        {
+            Form = GarvivexHost.Program.Open(new[] { DataFile }.Concat(args).ToArray());
+            Form.Show();
+            Application.DoEvents();
+            return Form;
+        }
+
+        public T Get<T>(string name) where T : Control => (T)Form.Controls.Find(name, true).Single();
+
+        /// <summary>The first control of a type on the form, depth first.</summary>
+        public T First<T>() where T : Control => All(Form).OfType<T>().First();
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        public void Click(string name)
+        {
+            Get<Button>(name).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>The saved row of a table with the given key, as the data file now holds it.</summary>
+        public XElement Saved(string table, string key, Guid uid) =>
+            XDocument.Load(DataFile).Root.Elements(table).Single(e => (string)e.Attribute(key) == uid.ToString());
+
+        public void Dispose()
+        {
+            Form?.Dispose();
+            File.Delete(DataFile);
+        }
+    }
+}
