@@ -5,7 +5,7 @@ using Neo.Core;
 namespace iMedica.Prm.BusinessObject
 {
     /// <summary>The columns every list entry has.</summary>
-    public abstract class PrmListObject : EntityObject
+    public abstract partial class PrmListObject : EntityObject
     {
         public string ExternalID { get => Get<string>(); set => Set(value); }
         public string Name { get => Get<string>(); set => Set(value); }
@@ -14,14 +14,14 @@ namespace iMedica.Prm.BusinessObject
         public int UserDefined { get => Get<int>(); set => Set(value); }
     }
 
-    public class GarvivexListPayorPlanSet : PrmListObject
+    public partial class GarvivexListPayorPlanSet : PrmListObject
     {
         public Guid PayorPlanSetUid { get => Get<Guid>(); set => Set(value); }
         public bool AutoAdjust { get => Get<bool>(); set => Set(value); }
         public bool ChargeAllowed { get => Get<bool>(); set => Set(value); }
     }
 
-    public class GarvivexListPayorPlanType : PrmListObject
+    public partial class GarvivexListPayorPlanType : PrmListObject
     {
         public Guid PayorPlanTypeUid { get => Get<Guid>(); set => Set(value); }
         public short InsurancePercent { get => Get<short>(); set => Set(value); }
@@ -30,5 +30,5 @@ namespace iMedica.Prm.BusinessObject
         public decimal? PatientCopayAmountNull => GetNull<decimal>("PatientCopayAmount");
     }
 
-    public class GarvivexListPayorPlanTypeFactory : EntityFactory<GarvivexListPayorPlanType> { public GarvivexListPayorPlanTypeFactory(ObjectContext c) : base(c) { } }
+    public partial class GarvivexListPayorPlanTypeFactory : EntityFactory<GarvivexListPayorPlanType> { public GarvivexListPayorPlanTypeFactory(ObjectContext c) : base(c) { } }
 }
