@@ -56,6 +56,28 @@ namespace TorvoLio.Garvivex.Tests
         public XElement Saved(string table, string key, Guid uid) =>
             XDocument.Load(DataFile).Root.Elements(table).Single(e => (string)e.Attribute(key) == uid.ToString());
 
+        /// <summary>Runs the action and answers every message box it shows; returns their texts.</summary>
+        public static System.Collections.Generic.List<string> Messages(Action action, DialogResult answer = DialogResult.OK)
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            var field = typeof(MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic)
+                .GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == field.DeclaringType && f.Visible).ToList())
+                    {
+                        texts.Add((string)field.GetValue(f));
+                        f.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
         public void Dispose()
         {
             Form?.Dispose();
