@@ -13,6 +13,8 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            ["LoadGarvivexSuperbillProcedure"] = (c, p) =>
+                c.All<GarvivexSuperbillProcedure>().Where(g => Values.Equal(g.SuperbillProcedureUid, p("@SuperbillProcedureUid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)

@@ -109,7 +109,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         SelectedItem Item(EntityObject row) => new SelectedItem
         {
             GuidKey = (Guid)row.PrimaryKey,
-            Name = Convert.ToString(row.GetProperty(NameColumnName != null && NameColumnName.Contains(".") ? NameColumnName.Substring(NameColumnName.IndexOf('.') + 1) : "Name")),
+            Name = Convert.ToString(row.GetProperty(NameColumnName != null && NameColumnName.Contains(".") ? NameColumnName.Substring(NameColumnName.LastIndexOf('.') + 1) : "Name")),
             Tag = Convert.ToString(row.GetProperty("Code") ?? row.GetProperty("ExternalID")),
         };
 
@@ -130,6 +130,14 @@ namespace iMedica.Prm.Client.UI.BaseControls
                 if (form.ShowDialog(this) == DialogResult.OK)
                     Select(list.SelectedItems.Cast<SelectedItem>().Select(i => i.GuidKey).ToList());
             }
+        }
+
+        /// <summary>A caption set to the left takes the first LeftSideOffset pixels of the control.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (LabelPosition == FindControlLabelPosition.Left && LeftSideOffset > 0 && LabelText != null)
+                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = LeftSideOffset, TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
         }
 
         public void BeginInit() { }
