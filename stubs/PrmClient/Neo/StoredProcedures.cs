@@ -13,6 +13,7 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            ["LoadGarvivexListServiceSiteType"] = (c, p) => c.All<GarvivexListServiceSiteType>().Where(e => Values.Equal(e.ServiceSiteTypeUid, p("@uid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)
