@@ -15,6 +15,7 @@ namespace Neo.Core
         {
             ["LoadGarvivexSuperbillProcedure"] = (c, p) =>
                 c.All<GarvivexSuperbillProcedure>().Where(g => Values.Equal(g.SuperbillProcedureUid, p("@SuperbillProcedureUid"))),
+            ["LoadGarvivexListServiceSiteType"] = (c, p) => c.All<GarvivexListServiceSiteType>().Where(e => Values.Equal(e.ServiceSiteTypeUid, p("@uid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)
