@@ -336,6 +336,7 @@ namespace TorvoLio.Garvivex
 			this.rbAmountAllowed.TabStop = true;
 			this.rbAmountAllowed.Text = "Use Amount Allowed Schedule";
 			this.rbAmountAllowed.UseVisualStyleBackColor = true;
+			this.rbAmountAllowed.CheckedChanged += new System.EventHandler(this.rbAmountAllowed_CheckedChanged);
 			// 
 			// rbFeeSchedule
 			// 
@@ -349,6 +350,7 @@ namespace TorvoLio.Garvivex
 			this.rbFeeSchedule.TabStop = true;
 			this.rbFeeSchedule.Text = "Use Fee Schedule";
 			this.rbFeeSchedule.UseVisualStyleBackColor = true;
+			this.rbFeeSchedule.CheckedChanged += new System.EventHandler(this.rbFeeSchedule_CheckedChanged);
 			// 
 			// rbRate
 			// 
@@ -363,6 +365,7 @@ namespace TorvoLio.Garvivex
 			this.rbRate.TabStop = true;
 			this.rbRate.Text = "Rate";
 			this.rbRate.UseVisualStyleBackColor = true;
+			this.rbRate.CheckedChanged += new System.EventHandler(this.rbRate_CheckedChanged);
 			// 
 			// gbPostType
 			// 

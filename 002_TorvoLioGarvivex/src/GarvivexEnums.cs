@@ -7,7 +7,7 @@ namespace TorvoLio.Garvivex
     /// </summary>
     public enum ChargeTicketType
     {
-        Diagnosis,
+        DX,
         SO,
         SP
     }

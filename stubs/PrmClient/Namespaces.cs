@@ -24,7 +24,6 @@ namespace iMedica.Prm.BusinessObject.CombinedObjects { internal class Namespace 
 namespace iMedica.Prm.Client.Interfaces { internal class Namespace { } }
 namespace iMedica.Prm.Client.Resources { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.BaseForms { internal class Namespace { } }
-namespace iMedica.Prm.Client.UI.ChargeTicket { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.Demographics { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.FeeSchedule { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.Framework { internal class Namespace { } }

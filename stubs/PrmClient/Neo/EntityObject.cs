@@ -230,34 +230,35 @@ namespace Neo.Core
         new T this[int index] { get; }
         T FindFirst(string qualifier, params object[] args);
         IEntityObjectList<T> Find(string qualifier, params object[] args);
+        void Find(IEntityObjectList<T> target, string qualifier, params object[] args);
         void Sort(string property, SortDirection direction);
         void InvalidateCache();
     }
 
-    public class EntityObjectList<T> : IEntityObjectList<T> where T : EntityObject
+    public class EntityObjectList<T> : System.Collections.ObjectModel.Collection<T>, IEntityObjectList<T> where T : EntityObject
     {
-        readonly List<T> items;
-        public EntityObjectList(IEnumerable<T> items) { this.items = items.Where(e => !e.IsDeleted).ToList(); }
-        public int Count => items.Count;
-        public T this[int index] => items[index];
-        IEntityObject IEntityObjectList.this[int index] => items[index];
+        public EntityObjectList(IEnumerable<T> items) : base(items.Where(e => !e.IsDeleted).ToList()) { }
+        IEntityObject IEntityObjectList.this[int index] => this[index];
         public T FindFirst(string qualifier, params object[] args) => Find(qualifier, args).FirstOrDefault();
         public IEntityObjectList<T> Find(string qualifier, params object[] args)
         {
             Qualifier q = new Qualifier(qualifier, args);
-            return new EntityObjectList<T>(items.Where(q.Matches));
+            return new EntityObjectList<T>(this.Where(q.Matches));
+        }
+        /// <summary>Adds the matching entities to another list.</summary>
+        public void Find(IEntityObjectList<T> target, string qualifier, params object[] args)
+        {
+            foreach (T e in Find(qualifier, args)) ((ICollection<T>)target).Add(e);
         }
         public void Sort(string property, SortDirection direction)
         {
-            var sorted = items.OrderBy(e => e.GetProperty(property), Comparer<object>.Create(Values.Compare)).ToList();
+            var sorted = this.OrderBy(e => e.GetProperty(property), Comparer<object>.Create(Values.Compare)).ToList();
             if (direction == SortDirection.Descending) sorted.Reverse();
-            items.Clear();
-            items.AddRange(sorted);
+            Items.Clear();
+            foreach (T e in sorted) Items.Add(e);
         }
         /// <summary>Relation lists are read afresh from the context each time, so there is no cache to drop.</summary>
         public void InvalidateCache() { }
-        public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
     }
 
     /// <summary>Base of the typed factories: finds and creates the entities of one type in a context.</summary>
@@ -266,6 +267,8 @@ namespace Neo.Core
         public ObjectContext Context { get; private set; }
         public EntityMap EntityMap { get; private set; }
         public ObjectFactory(ObjectContext context, Type type) { Context = context; EntityMap = EntityMap.For(type); }
+        public IEntityObject FindFirst(string qualifier, params object[] args) =>
+            new EntityObjectList<EntityObject>(Context.All(EntityMap.ObjectType)).FindFirst(qualifier, args);
     }
 
     public class EntityFactory<T> : ObjectFactory where T : EntityObject
@@ -276,7 +279,7 @@ namespace Neo.Core
         public T FindObject(object key) => Context.FindObject<T>(key);
         public IEntityObjectList<T> Find(string qualifier, params object[] args) => new EntityObjectList<T>(Context.All<T>()).Find(qualifier, args);
         public IEntityObjectList<T> Find(IEntityObjectList<T> list, string qualifier, params object[] args) => list.Find(qualifier, args);
-        public T FindFirst(string qualifier, params object[] args) => Find(qualifier, args).FirstOrDefault();
+        public new T FindFirst(string qualifier, params object[] args) => Find(qualifier, args).FirstOrDefault();
         public T FindUnique(string qualifier, params object[] args)
         {
             var found = Find(qualifier, args);

@@ -41,6 +41,9 @@ namespace Neo.Core
 
         public ObjectContext CreateChildContext() => new ObjectContext(this);
 
+        /// <summary>Makes empty entity lists.</summary>
+        public static EntityMapFactory EntityMapFactory { get; } = new EntityMapFactory();
+
         List<Row> Rows(string table)
         {
             if (!tables.TryGetValue(table, out List<Row> rows)) tables[table] = rows = new List<Row>();
@@ -137,6 +140,14 @@ namespace Neo.Core
             }
         }
 
+        /// <summary>The database options of a save (concurrency, timeout, transaction, callback) change nothing in memory.</summary>
+        public void SaveChanges(bool force, int timeout, object transaction, object callback) => SaveChanges();
+
         public void Dispose() { }
+    }
+
+    public class EntityMapFactory
+    {
+        public IEntityObjectList<T> CreateEntityList<T>() where T : EntityObject => new EntityObjectList<T>(Enumerable.Empty<T>());
     }
 }

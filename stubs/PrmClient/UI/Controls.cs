@@ -25,7 +25,12 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
     public class PrmLabel : Label { }
 
-    public class PrmButton : Button { public string ToolTipText { get; set; } }
+    public class PrmButton : Button
+    {
+        public PrmButton() { }
+        public PrmButton(IContainer container) { container?.Add(this); }
+        public string ToolTipText { get; set; }
+    }
 
     public class PrmPanel : Panel { }
 

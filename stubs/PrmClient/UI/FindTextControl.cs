@@ -1,5 +1,5 @@
 // Stand-in for the host client's lookup box (iMedica.Prm.Client.UI.BaseControls.FindTextControl): shows the name of
-// the row it holds from its FindTableName and picks one (or, with MultiSelect, several) from a list of that table's rows.
+// the row it holds from its FindTableName and picks one (or, with MultiSelect or unbound, several) from a list of that table's rows.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -113,7 +113,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
             Tag = Convert.ToString(row.GetProperty("Code") ?? row.GetProperty("ExternalID")),
         };
 
-        /// <summary>The host's pick list: the table's rows by name, one or (MultiSelect) several.</summary>
+        /// <summary>The host's pick list: the table's rows by name, one or several (MultiSelect, or unbound: its screen reads SelectedItems).</summary>
         void Pick()
         {
             ObjectContext context = Context;
@@ -121,7 +121,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
             var rows = context.All(EntityMap.TableType(FindTableName)).Select(Item).OrderBy(i => i.Name).ToList();
             using (Form form = new Form { Text = Caption, Width = 320, Height = 360, StartPosition = FormStartPosition.CenterParent })
             {
-                ListBox list = new ListBox { Dock = DockStyle.Fill, SelectionMode = MultiSelect ? SelectionMode.MultiExtended : SelectionMode.One, DisplayMember = "Name" };
+                ListBox list = new ListBox { Dock = DockStyle.Fill, SelectionMode = MultiSelect || string.IsNullOrEmpty(ColumnName) ? SelectionMode.MultiExtended : SelectionMode.One, DisplayMember = "Name" };
                 list.Items.AddRange(rows.ToArray());
                 Button ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
                 form.Controls.Add(list);

@@ -136,6 +136,13 @@ namespace iMedica.Prm.Client.UI.BaseControls
             ok.Click += (s, e) => Save();
         }
 
+        /// <summary>Whether the user can resize the form.</summary>
+        public bool IsResizable
+        {
+            get => FormBorderStyle == FormBorderStyle.Sizable;
+            set => FormBorderStyle = value ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             Control.InitDOControl(dataObject);
