@@ -117,7 +117,7 @@ namespace iMedica.Prm.BusinessObject
 
     public partial class ListProcedure : PrmListObject { public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); } }
 
-    public partial class ContractTypeCode : PrmListObject { public Guid ContractTypeCodeUid { get => Get<Guid>(); set => Set(value); } }
+    public partial class ListContractTypeCode : PrmListObject { public Guid ContractTypeCodeUid { get => Get<Guid>(); set => Set(value); } }
 
     public partial class GarvivexListRevenueGroup : PrmListObject { public Guid RevenueGroupUid { get => Get<Guid>(); set => Set(value); } }
 }

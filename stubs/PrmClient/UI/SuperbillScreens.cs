@@ -99,7 +99,7 @@ namespace iMedica.Prm.Client.UI.PrmGeneralControls.Edit
         protected PrmCheckBox checkManuallySetFeeAllowed = new PrmCheckBox { Name = "checkManuallySetFeeAllowed", ColumnName = "ManuallySetFeeAllowed", Text = "Manually set fee allowed", Location = new Point(10, 72), AutoSize = true };
         protected PrmCheckBox checkBoxMultiplyUnits = new PrmCheckBox { Name = "checkBoxMultiplyUnits", ColumnName = "MultiplyUnits", Text = "Multiply units", Location = new Point(200, 72), AutoSize = true };
         protected PrmLabel lblContractTypeCode = Label("lblContractTypeCode", "Contract Type", 12, 98);
-        protected FindTextControl findContractTypeCode = new FindTextControl { Name = "findContractTypeCode", ColumnName = "ContractTypeCodeUid", FindTableName = "ContractTypeCode", Location = new Point(91, 98), Size = new Size(100, 22) };
+        protected FindTextControl findContractTypeCode = new FindTextControl { Name = "findContractTypeCode", ColumnName = "ContractTypeCodeUid", FindTableName = "ListContractTypeCode", Location = new Point(91, 98), Size = new Size(100, 22) };
         protected PrmLabel labelUnits = Label("labelUnits", "Units", 392, 22);
         protected PrmTextBox textBoxUnits = Box("textBoxUnits", "Units", 482, 20, InputDataFormattingType.Number);
         protected PrmLabel lblProcedureCharge = Label("lblProcedureCharge", "Charge", 392, 46);
