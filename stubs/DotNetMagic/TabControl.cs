@@ -9,6 +9,15 @@ namespace Crownwood.DotNetMagic.Controls
     {
         public void BeginInit() { }
         public void EndInit() { }
+
+        protected override System.Windows.Forms.Control.ControlCollection CreateControlsInstance() => new Pages(this);
+
+        /// <summary>A designer's SetChildIndex sets a page's z-order: the order of the tabs stays that of TabPages.</summary>
+        class Pages : ControlCollection
+        {
+            public Pages(TabControl owner) : base(owner) { }
+            public override void SetChildIndex(System.Windows.Forms.Control child, int newIndex) { }
+        }
     }
 
     public class TabPage : System.Windows.Forms.TabPage

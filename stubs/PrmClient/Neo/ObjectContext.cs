@@ -91,9 +91,16 @@ namespace Neo.Core
 
         public T GetObjectFromTable<T>(object key) where T : EntityObject => FindObject<T>(key);
 
+        /// <summary>Raised with the rows each stored procedure fetched, for a screen that shows what a fetch brought in.</summary>
+        public event Action<IEntityObjectList> Fetched;
+
         /// <summary>Runs a stored procedure of the store; its parameters come as name, value pairs.</summary>
-        public IEntityObjectList FetchEntityList(string procedure, params object[] args) =>
-            new EntityObjectList<EntityObject>(StoredProcedures.Run(this, procedure, args) ?? Enumerable.Empty<EntityObject>());
+        public IEntityObjectList FetchEntityList(string procedure, params object[] args)
+        {
+            var rows = new EntityObjectList<EntityObject>(StoredProcedures.Run(this, procedure, args) ?? Enumerable.Empty<EntityObject>());
+            Fetched?.Invoke(rows);
+            return rows;
+        }
 
         public object ExecuteScalar(DbObjectContextCommand command) =>
             StoredProcedures.Run(this, command.Name, command.Parameters.SelectMany(p => new[] { p.Key, p.Value }).ToArray())?.FirstOrDefault();

@@ -13,6 +13,8 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            ["LoadGarvivexFeeScheduleFee"] = (c, p) => FeeScheduleFee.InRange(c, p("@FeeSchedulePeriodUid"), p("@Range") as string),
+            ["LoadGarvivexInsurancePlan"] = (c, p) => c.All<GarvivexInsurancePlan>().Where(g => Values.Equal(g.InsurancePlanUid, p("@InsurancePlanUid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)

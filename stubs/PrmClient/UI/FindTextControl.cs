@@ -74,6 +74,14 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         ObjectContext Context => PrmDOUserControl.ContextOf(this);
 
+        /// <summary>A label text on the left takes LeftSideOffset of the control's width.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (!string.IsNullOrEmpty(LabelText) && LabelPosition == FindControlLabelPosition.Left)
+                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = LeftSideOffset, TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
+        }
+
         /// <summary>Shows the row that the bound column of the screen's entity holds.</summary>
         public void LoadData()
         {
@@ -109,7 +117,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         SelectedItem Item(EntityObject row) => new SelectedItem
         {
             GuidKey = (Guid)row.PrimaryKey,
-            Name = Convert.ToString(row.GetProperty(NameColumnName != null && NameColumnName.Contains(".") ? NameColumnName.Substring(NameColumnName.IndexOf('.') + 1) : "Name")),
+            Name = Convert.ToString(row.GetProperty(NameColumnName != null && NameColumnName.Contains(".") ? NameColumnName.Substring(NameColumnName.LastIndexOf('.') + 1) : "Name")),
             Tag = Convert.ToString(row.GetProperty("Code") ?? row.GetProperty("ExternalID")),
         };
 

@@ -11,7 +11,7 @@ using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public class PrmSpreadSingleSheet : UserControl
+    public class PrmSpreadSingleSheet : UserControl, System.ComponentModel.ISupportInitialize
     {
         static XmlDocument definitions;
         public FpSpread Spread { get; } = new FpSpread { Dock = DockStyle.Fill };
@@ -34,6 +34,9 @@ namespace iMedica.Prm.Client.UI.BaseControls
         protected List<XmlElement> Columns => Definition(ColumnDefinitionName)?.SelectNodes("Column").Cast<XmlElement>().ToList() ?? new List<XmlElement>();
 
         public XmlNode GetColumnProperties(int column) => Columns.ElementAtOrDefault(column);
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class PrmSpreadSingleSheetData : PrmSpreadSingleSheet
