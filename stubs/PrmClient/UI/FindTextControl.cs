@@ -74,12 +74,12 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         ObjectContext Context => PrmDOUserControl.ContextOf(this);
 
-        /// <summary>A label text on the left takes LeftSideOffset of the control's width.</summary>
+        /// <summary>A label text on the left takes LeftSideOffset of the control's width, or what the text needs.</summary>
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
             if (!string.IsNullOrEmpty(LabelText) && LabelPosition == FindControlLabelPosition.Left)
-                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = LeftSideOffset, TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
+                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = Math.Max(LeftSideOffset, TextRenderer.MeasureText(LabelText, Font).Width + 4), TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
         }
 
         /// <summary>Shows the row that the bound column of the screen's entity holds.</summary>
