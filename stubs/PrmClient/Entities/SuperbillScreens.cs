@@ -101,12 +101,9 @@ namespace iMedica.Prm.BusinessObject
 
     public partial class FeeScheduleFee : EntityObject
     {
-        public Guid FeeScheduleFeeUid { get => Get<Guid>(); set => Set(value); }
         public Guid FeeSchedulePeriodUid { get => Get<Guid>(); set => Set(value); }
         public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); }
-        public decimal Fee { get => Get<decimal>(); set => Set(value); }
         public decimal? FeeNull => GetNull<decimal>("Fee");
-        public GarvivexFeeScheduleFee GarvivexFeeScheduleFeeFeeScheduleFee => Ext<GarvivexFeeScheduleFee>();
     }
 
     public partial class GarvivexFeeScheduleFee : EntityObject
@@ -118,8 +115,6 @@ namespace iMedica.Prm.BusinessObject
     public partial class ListProcedure : PrmListObject { public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); } }
 
     public partial class ListContractTypeCode : PrmListObject { public Guid ContractTypeCodeUid { get => Get<Guid>(); set => Set(value); } }
-
-    public partial class GarvivexListRevenueGroup : PrmListObject { public Guid RevenueGroupUid { get => Get<Guid>(); set => Set(value); } }
 }
 
 namespace Neo.Core.Util

@@ -16,6 +16,8 @@ namespace Neo.Core
             ["LoadGarvivexSuperbillProcedure"] = (c, p) =>
                 c.All<GarvivexSuperbillProcedure>().Where(g => Values.Equal(g.SuperbillProcedureUid, p("@SuperbillProcedureUid"))),
             ["LoadGarvivexListServiceSiteType"] = (c, p) => c.All<GarvivexListServiceSiteType>().Where(e => Values.Equal(e.ServiceSiteTypeUid, p("@uid"))),
+            ["LoadGarvivexFeeScheduleFee"] = (c, p) => FeeScheduleFee.InRange(c, p("@FeeSchedulePeriodUid"), p("@Range") as string),
+            ["LoadGarvivexInsurancePlan"] = (c, p) => c.All<GarvivexInsurancePlan>().Where(g => Values.Equal(g.InsurancePlanUid, p("@InsurancePlanUid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)

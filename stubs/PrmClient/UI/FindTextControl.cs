@@ -74,6 +74,14 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         ObjectContext Context => PrmDOUserControl.ContextOf(this);
 
+        /// <summary>A label text on the left takes LeftSideOffset of the control's width, or what the text needs.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (!string.IsNullOrEmpty(LabelText) && LabelPosition == FindControlLabelPosition.Left)
+                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = Math.Max(LeftSideOffset, TextRenderer.MeasureText(LabelText, Font).Width + 4), TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
+        }
+
         /// <summary>Shows the row that the bound column of the screen's entity holds.</summary>
         public void LoadData()
         {
@@ -130,14 +138,6 @@ namespace iMedica.Prm.Client.UI.BaseControls
                 if (form.ShowDialog(this) == DialogResult.OK)
                     Select(list.SelectedItems.Cast<SelectedItem>().Select(i => i.GuidKey).ToList());
             }
-        }
-
-        /// <summary>A caption set to the left takes the first LeftSideOffset pixels of the control.</summary>
-        protected override void OnCreateControl()
-        {
-            base.OnCreateControl();
-            if (LabelPosition == FindControlLabelPosition.Left && LeftSideOffset > 0 && LabelText != null)
-                Controls.Add(new Label { Text = LabelText, Dock = DockStyle.Left, Width = LeftSideOffset, TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
         }
 
         public void BeginInit() { }
