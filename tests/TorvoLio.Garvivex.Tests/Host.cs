@@ -6,6 +6,9 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
+// Windows Forms under Mono runs on one thread: test classes must not open screens side by side.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TorvoLio.Garvivex.Tests
 {
     /// <summary>Opens add-in screens through the start, on a copy of a data file written by the test.</summary>

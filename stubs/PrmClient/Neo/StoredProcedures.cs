@@ -13,6 +13,13 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            // Leaves the given detail the only default of the given schedule.
+            ["GarvivexListSFScheduleDetailUseAsDefaultUpdate"] = (c, p) =>
+            {
+                foreach (var d in c.All<GarvivexListSFScheduleDetail>().Where(x => Values.Equal(x.SFScheduleUid, p("@SFScheduleUid"))))
+                    d.UseAsDefault = Values.Equal(d.SFScheduleDetailUid, p("@SFScheduleDetailUid"));
+                return null;
+            },
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)

@@ -11,7 +11,7 @@ using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public enum InputDataFormattingType { None, Number, NumericOnly, Money, Currency, Currency_8_2, Percent, Phone, Date, Integer }
+    public enum InputDataFormattingType { None, Number, Numeric, NumericOnly, Money, Currency, Currency_8_2, Percent, Phone, Date, Integer }
 
     /// <summary>A control that PrmDOUserControl binds to a column of its entity.</summary>
     public interface IPrmBound

@@ -40,6 +40,9 @@ namespace iMedica.Prm.Client.UI.BaseControls
             pick.Click += (s, e) => Pick();
         }
 
+        /// <summary>An auto-sized lookup keeps its width and is one text line high.</summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size proposedSize) => new System.Drawing.Size(Width, 21);
+
         public string ColumnName { get; set; }
         public string ControlContextKey { get; set; }
         public string FindTableName { get; set; }
