@@ -56,9 +56,4 @@ namespace iMedica.Prm.BusinessObject
     {
         public Guid RevenueGroupUid { get => Get<Guid>(); set => Set(value); }
     }
-
-    public partial class ListProcedure : PrmListObject
-    {
-        public string Code { get => Get<string>(); set => Set(value); }
-    }
 }

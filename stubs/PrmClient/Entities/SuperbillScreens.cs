@@ -112,7 +112,11 @@ namespace iMedica.Prm.BusinessObject
         public Guid RevenueGroupUid { get => Get<Guid>(); set => Set(value); }
     }
 
-    public partial class ListProcedure : PrmListObject { public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); } }
+    public partial class ListProcedure : PrmListObject
+    {
+        public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); }
+        public string Code { get => Get<string>(); set => Set(value); }
+    }
 
     public partial class ListContractTypeCode : PrmListObject { public Guid ContractTypeCodeUid { get => Get<Guid>(); set => Set(value); } }
 }

@@ -18,6 +18,13 @@ namespace Neo.Core
             ["LoadGarvivexListServiceSiteType"] = (c, p) => c.All<GarvivexListServiceSiteType>().Where(e => Values.Equal(e.ServiceSiteTypeUid, p("@uid"))),
             ["LoadGarvivexFeeScheduleFee"] = (c, p) => FeeScheduleFee.InRange(c, p("@FeeSchedulePeriodUid"), p("@Range") as string),
             ["LoadGarvivexInsurancePlan"] = (c, p) => c.All<GarvivexInsurancePlan>().Where(g => Values.Equal(g.InsurancePlanUid, p("@InsurancePlanUid"))),
+            // Leaves the given detail the only default of the given schedule.
+            ["GarvivexListSFScheduleDetailUseAsDefaultUpdate"] = (c, p) =>
+            {
+                foreach (var d in c.All<GarvivexListSFScheduleDetail>().Where(x => Values.Equal(x.SFScheduleUid, p("@SFScheduleUid"))))
+                    d.UseAsDefault = Values.Equal(d.SFScheduleDetailUid, p("@SFScheduleDetailUid"));
+                return null;
+            },
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)
