@@ -4,6 +4,7 @@
 //   GET  /Updates/File/{type}/{version}?filePath=…   one file (404 when missing)
 //   POST /Updates/RemoteTrace                        appends the message to UpdateService.log beside this program
 // A version without a folder of its own is served from the nearest shorter one (20.2.0.0 -> 20.2), named in Root.
+// A '\' in a file's name is listed as a folder separator, as on Windows (run it without MONO_IOMAP to keep such names).
 // Usage: mono UpdateService.exe <folder> <port>
 using System;
 using System.IO;
