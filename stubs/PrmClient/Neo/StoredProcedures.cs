@@ -13,6 +13,8 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            ["LoadGarvivexViewFindPayorPlanSetRangeSearch"] = GarvivexViewFindPayorPlanSetRange.Search,
+            ["LoadGarvivexViewRelApprovalSetting"] = GarvivexViewRelApprovalSetting.Load,
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)
