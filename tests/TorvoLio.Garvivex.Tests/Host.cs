@@ -16,6 +16,7 @@ namespace TorvoLio.Garvivex.Tests
     {
         public readonly string DataFile = Path.Combine(Path.GetTempPath(), "garvivex-" + Guid.NewGuid().ToString("N") + ".xml");
         public Form Form;
+        readonly System.Collections.Generic.List<Form> opened = new System.Collections.Generic.List<Form>();
 
         public Host(params XElement[] rows)
         {
@@ -35,6 +36,7 @@ namespace TorvoLio.Garvivex.Tests
         /// <summary>Starts the add-in class as GarvivexHost does and shows its form.</summary>
         public Form Open(params string[] args)
         {
+            if (Form != null) opened.Add(Form);
             Form = GarvivexHost.Program.Open(new[] { DataFile }.Concat(args).ToArray());
             Form.Show();
             Application.DoEvents();
@@ -84,6 +86,7 @@ namespace TorvoLio.Garvivex.Tests
         public void Dispose()
         {
             Form?.Dispose();
+            opened.ForEach(f => f.Dispose());
             File.Delete(DataFile);
         }
     }

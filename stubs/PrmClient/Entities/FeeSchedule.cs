@@ -21,6 +21,10 @@ namespace iMedica.Prm.BusinessObject
         public Guid RVUScheduleUid { get => Get<Guid>(); set => Set(value); }
         public RVUSchedule RVUSchedule => Rel<RVUSchedule>();
         public FeeSchedule FeeSchedule => Rel<FeeSchedule>();
+
+        /// <summary>This period's fee row for the procedure, or null.</summary>
+        public FeeScheduleFee GetProcedureFeeScheduleFee(Guid procedureUid) =>
+            Context.All<FeeScheduleFee>().FirstOrDefault(f => f.FeeSchedulePeriodUid == FeeSchedulePeriodUid && f.ProcedureUid == procedureUid);
     }
 
     public partial class RVUSchedule : EntityObject { }
@@ -28,7 +32,10 @@ namespace iMedica.Prm.BusinessObject
     public partial class FeeScheduleFee : EntityObject
     {
         public Guid FeeScheduleFeeUid { get => Get<Guid>(); set => Set(value); }
+        public Guid FeeSchedulePeriodUid { get => Get<Guid>(); set => Set(value); }
+        public Guid ProcedureUid { get => Get<Guid>(); set => Set(value); }
         public decimal Fee { get => Get<decimal>(); set => Set(value); }
+        public decimal? FeeNull => GetNull<decimal>("Fee");
         public FeeSchedulePeriod FeeSchedulePeriod => Rel<FeeSchedulePeriod>();
         public ListProcedure Procedure => Rel<ListProcedure>();
         public GarvivexFeeScheduleFee GarvivexFeeScheduleFeeFeeScheduleFee => Ext<GarvivexFeeScheduleFee>();
@@ -47,6 +54,8 @@ namespace iMedica.Prm.BusinessObject
 
     public partial class GarvivexFeeScheduleFee : EntityObject
     {
+        public Guid FeeScheduleFeeUid { get => Get<Guid>(); set => Set(value); }
+        public Guid RevenueGroupUid { get => Get<Guid>(); set => Set(value); }
         public GarvivexListRevenueGroup RevenueGroup => Rel<GarvivexListRevenueGroup>();
     }
 

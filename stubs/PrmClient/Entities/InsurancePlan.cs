@@ -7,10 +7,9 @@ namespace iMedica.Prm.BusinessObject
 {
     public partial class InsuranceCarrier : EntityObject { }
 
-    public partial class InsurancePlan : EntityObject
+    public partial class InsurancePlan : InsurancePlanBase
     {
         public Guid InsurancePlanUid { get => Get<Guid>(); set => Set(value); }
-        public GarvivexInsurancePlan GarvivexInsurancePlanInsurancePlan => Ext<GarvivexInsurancePlan>();
     }
 
     public partial class GarvivexInsurancePlan : EntityObject
@@ -22,8 +21,6 @@ namespace iMedica.Prm.BusinessObject
         public bool AutoAdjustVisits { get => Get<bool>(); set => Set(value); }
         public bool InsuredAlwaysSameAsPatient { get => Get<bool>(); set => Set(value); }
         public bool MBAdvantageInsCarrier { get => Get<bool>(); set => Set(value); }
-        public bool OMAPInsCarrier { get => Get<bool>(); set => Set(value); }
-        public bool CPSPInsCarrier { get => Get<bool>(); set => Set(value); }
         public bool MngCareInsCarrier { get => Get<bool>(); set => Set(value); }
         public bool Secondary_BypassPrimaryFiling { get => Get<bool>(); set => Set(value); }
         public Guid ApprovalSettingUid { get => Get<Guid>(); set => Set(value); }

@@ -148,7 +148,8 @@ namespace Neo.Core
             if (dot > 0) return (GetProperty(name.Substring(0, dot)) as EntityObject)?.GetProperty(name.Substring(dot + 1));
             PropertyInfo p = GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             if (Row.Values.TryGetValue(name, out object raw))
-                return p == null || !p.CanRead ? raw : Values.To(raw, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
+                return p == null || !p.CanRead || typeof(EntityObject).IsAssignableFrom(p.PropertyType) ? raw
+                    : Values.To(raw, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
             if (p != null && p.DeclaringType != typeof(EntityObject) && (typeof(EntityObject).IsAssignableFrom(p.PropertyType)
                 || typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string) || !p.CanWrite))
                 return p.GetValue(this);

@@ -25,6 +25,8 @@ namespace Neo.Core
                     d.UseAsDefault = Values.Equal(d.SFScheduleDetailUid, p("@SFScheduleDetailUid"));
                 return null;
             },
+            ["LoadGarvivexViewFindPayorPlanSetRangeSearch"] = GarvivexViewFindPayorPlanSetRange.Search,
+            ["LoadGarvivexViewRelApprovalSetting"] = GarvivexViewRelApprovalSetting.Load,
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)
