@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using iMedica.Prm.Client.Data;
 using iMedica.Prm.Client.UI.BaseControls;
 using iMedica.Prm.Client.UI.PrmGeneralControls.Find;
+using iMedica.Prm.Client.UI.PrmGeneralControls.Misc;
 using Neo.Core;
 
 namespace GarvivexHost
@@ -37,6 +38,12 @@ namespace GarvivexHost
             Type type = AddInType(args[1]);
             if (typeof(ControlFindGeneric).IsAssignableFrom(type))
                 return new FormFind(type.Name, (ControlFindGeneric)Create(type, new object[] { new FindDBAccess(context, args[2]) }, args.Skip(3)));
+            if (typeof(ControlTrackingBase).IsAssignableFrom(type))
+            {
+                string[] rest = args.Skip(2).ToArray();
+                ParameterInfo[] ps = type.GetConstructors().First(c => c.GetParameters().Length == rest.Length).GetParameters();
+                return new FormTracking(type.Name, type, rest.Select((s, i) => Convert(s, ps[i].ParameterType)).ToArray());
+            }
             IEntityObject eo = context.GetObjectFromTable(args[2], Guid.Parse(args[3]));
             if (eo == null) throw new ArgumentException("No " + args[2] + " " + args[3] + " in " + args[0]);
             return new FormEdit(type.Name, new PrmDataObject(eo), (PrmDOUserControl)Create(type, new object[0], args.Skip(4)));

@@ -264,7 +264,7 @@ namespace TorvoLio.Garvivex.Patient
 			// 
 			this.textBoxPayPeriodIncome.BackColor = System.Drawing.SystemColors.InactiveCaption;
 			this.textBoxPayPeriodIncome.InputDataFormatting = iMedica.Prm.Client.UI.BaseControls.InputDataFormattingType.Money;
-			this.textBoxPayPeriodIncome.Label = this.labelSFEffectiveDate;
+			this.textBoxPayPeriodIncome.Label = this.labelMonthlyIncome;
 			this.textBoxPayPeriodIncome.Location = new System.Drawing.Point(102, 45);
 			this.textBoxPayPeriodIncome.Mask = null;
 			this.textBoxPayPeriodIncome.Name = "textBoxPayPeriodIncome";

@@ -766,19 +766,19 @@ namespace TorvoLio.Garvivex.Patient
                     parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome * 2;
+                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome / 2;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.Annually:
                     parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12;
                     break;
             }
 
+            textBoxPayPeriodIncome.Text = parsedMonthlyAmount.ToString("F2");
             prmPayPeriodWeekly.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.Weekly);
             prmPayPeriodEveryTwoWeeks.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks);
             prmPayPeriodMonthly.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.Monthly);
             prmPayPeriodTwiceAMonth.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth);
             prmPayPeriodAnnually.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.Annually);
-            textBoxPayPeriodIncome.Text = parsedMonthlyAmount.ToString("F2");
         }
 
         private decimal CalculateMontlyIncome()
@@ -799,7 +799,7 @@ namespace TorvoLio.Garvivex.Patient
                 case GarvivexAccountResponsibleParty.PayPeriodType.Monthly:
                     return (perPayPeriodAmount);
                 case GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth:
-                    return (perPayPeriodAmount / 2);
+                    return (perPayPeriodAmount * 2);
                 case GarvivexAccountResponsibleParty.PayPeriodType.Annually:
                 default:
                     return (perPayPeriodAmount / 12);

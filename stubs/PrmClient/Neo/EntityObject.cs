@@ -158,7 +158,13 @@ namespace Neo.Core
         public void SetProperty(string name, object value)
         {
             int dot = name.IndexOf('.');
-            if (dot > 0) { (GetProperty(name.Substring(0, dot)) as EntityObject)?.SetProperty(name.Substring(dot + 1), value); return; }
+            if (dot > 0)
+            {
+                // A path through a foreign key (X of XUid) only shows the row it points at; it does not edit that row.
+                if (GetType().GetProperty(name.Substring(0, dot) + "Uid", BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) != null) return;
+                (GetProperty(name.Substring(0, dot)) as EntityObject)?.SetProperty(name.Substring(dot + 1), value);
+                return;
+            }
             PropertyInfo p = GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             if (p != null && p.CanWrite && p.DeclaringType != typeof(EntityObject)) value = Values.To(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
             Set(value, p?.Name ?? name);
@@ -184,6 +190,7 @@ namespace Neo.Core
         {
             if (v == null || v is DBNull) return null;
             t = Nullable.GetUnderlyingType(t) ?? t;
+            if (t == typeof(NeoDate)) t = typeof(DateTime);
             if (t == typeof(object) || t.IsInstanceOfType(v)) return v;
             string s = v as string;
             if (s != null && s.Trim().Length == 0 && t != typeof(string)) return null;
@@ -231,6 +238,7 @@ namespace Neo.Core
         T FindFirst(string qualifier, params object[] args);
         IEntityObjectList<T> Find(string qualifier, params object[] args);
         void Sort(string property, SortDirection direction);
+        IEntityObjectList<T> GetSortedList(string property);
         void InvalidateCache();
     }
 
@@ -253,6 +261,12 @@ namespace Neo.Core
             if (direction == SortDirection.Descending) sorted.Reverse();
             items.Clear();
             items.AddRange(sorted);
+        }
+        public IEntityObjectList<T> GetSortedList(string property)
+        {
+            var sorted = new EntityObjectList<T>(items);
+            sorted.Sort(property, SortDirection.Ascending);
+            return sorted;
         }
         /// <summary>Relation lists are read afresh from the context each time, so there is no cache to drop.</summary>
         public void InvalidateCache() { }

@@ -108,14 +108,25 @@ namespace Neo.Core
             if (parent == null)
             {
                 foreach (DbObjectContextCommand command in DataStoreCommands) ExecuteScalar(command);
-                foreach (var rows in tables.Values)
+                DataStoreCommands.Clear();
+                // Like a database, the file takes only this context's changed rows: what other contexts saved stays.
+                XDocument file = XDocument.Load(dataFile);
+                foreach (var t in tables)
                 {
-                    rows.RemoveAll(r => r.Deleted);
-                    foreach (Row r in rows) { r.Created = r.Dirty = false; r.Modified.Clear(); }
+                    string key = EntityMap.For(EntityMap.TableType(t.Key) ?? typeof(EntityObject)).KeyName;
+                    foreach (Row r in t.Value.Where(r => r.Dirty))
+                    {
+                        XElement old = file.Root.Elements().FirstOrDefault(e => e.Name.LocalName.Equals(t.Key, StringComparison.OrdinalIgnoreCase)
+                            && Values.Equal((string)e.Attribute(key), r.Values.TryGetValue(key, out object k) ? k : null));
+                        XElement row = r.Deleted ? null : new XElement(r.Table, r.Values.Where(v => v.Value != null).Select(v => new XAttribute(v.Key, Values.Text(v.Value))));
+                        if (old == null) file.Root.Add(row);
+                        else if (row == null) old.Remove();
+                        else old.ReplaceWith(row);
+                    }
+                    t.Value.RemoveAll(r => r.Deleted);
+                    foreach (Row r in t.Value) { r.Created = r.Dirty = false; r.Modified.Clear(); }
                 }
-                new XDocument(new XElement("Data", tables.Values.SelectMany(rows => rows).Select(r =>
-                    new XElement(r.Table, r.Values.Where(v => v.Value != null).Select(v => new XAttribute(v.Key, Values.Text(v.Value)))))))
-                    .Save(dataFile);
+                file.Save(dataFile);
             }
             else
             {

@@ -13,6 +13,37 @@ namespace Neo.Core
 
         static readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase)
         {
+            // The party's sliding-fee history with the latest effective date first.
+            ["GarvivexAccountResponsiblePartySFHistoryLastEffectiveDate"] = (c, p) => c.All<GarvivexAccountResponsiblePartySFHistory>()
+                .Where(h => Values.Equal(h.AccountResponsiblePartyUid, p("@AccountResponsiblePartyUid")) && !h.SFEffectiveDate.IsNull)
+                .OrderByDescending(h => h.SFEffectiveDate.Value),
+            ["GarvivexAccountResponsiblePartySFHistoryUpdate"] = (c, p) => ProcedureRows.Insert<GarvivexAccountResponsiblePartySFHistory>(c, p,
+                "AccountResponsiblePartyUid FamilySize MonthlyIncome NoIncome SFCorporationUid SFScheduleDetailUid SFFormOfDeclarationUid SFEffectiveDate NotFedSFQual RefusedFSMI UseSFClass SFNote PayFrequency LastModifiedByUid"),
+            ["GarvivexPatientHomelessHistoryUpdate"] = (c, p) => ProcedureRows.Insert<GarvivexPatientHomelessHistory>(c, p,
+                "PatientUid Homeless HomelessEffectiveDate HomelessStatusUid HomelessNote LastModifiedByUid"),
+            // The FPL schedule of the state's region for the date's year gives the income's percent of poverty for the family;
+            // the class is the schedule's one with the smallest poverty percent that is not below it.
+            ["GetFPLSchedule_SFScheduleDetail"] = (c, p) =>
+            {
+                string state = p("@cState") as string;
+                Guid region = state == "AK" ? SystemGuid.FPLScheduleUid_Alaska : state == "HI" ? SystemGuid.FPLScheduleUid_Hawaii : SystemGuid.FPLScheduleUid_48ContiguousStatesAndDC;
+                int year = Convert.ToDateTime(p("@dSFEffectiveDte")).Year;
+                GarvivexListFPLSchedule fpl = c.All<GarvivexListFPLSchedule>().FirstOrDefault(f => f.FPLRegionUid == region && f.ScheduleYear == year);
+                GarvivexViewGetSFScheduleDetail answer = ProcedureRows.Answer<GarvivexViewGetSFScheduleDetail>(c);
+                answer.GetResult = -1;
+                if (fpl != null)
+                {
+                    decimal percent = Convert.ToDecimal(p("@nAnnualIncome")) * 100 / (fpl.BaseAmount + (Convert.ToInt32(p("@iFamilySize")) - 1) * fpl.IncrementalAmount);
+                    GarvivexListSFScheduleDetail found = c.All<GarvivexListSFScheduleDetail>()
+                        .Where(d => Values.Equal(d.SFScheduleUid, p("@SFScheduleUid")) && !d.Inactive && d.PovertyPercent >= percent)
+                        .OrderBy(d => d.PovertyPercent).FirstOrDefault();
+                    answer.GetResult = found == null ? -2 : 1;
+                    if (found != null) answer.SFScheduleDetailUid = found.SFScheduleDetailUid;
+                }
+                return new[] { answer };
+            },
+            ["LoadGarvivexAccountResponsibleParty"] = (c, p) => c.All<GarvivexAccountResponsibleParty>().Where(g => Values.Equal(g.PrimaryKey, p("@uid"))),
+            ["LoadGarvivexPatient"] = (c, p) => c.All<GarvivexPatient>().Where(g => Values.Equal(g.PrimaryKey, p("@uid"))),
         };
 
         public static IEnumerable<EntityObject> Run(ObjectContext context, string name, object[] args)

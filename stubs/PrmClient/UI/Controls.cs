@@ -11,7 +11,7 @@ using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public enum InputDataFormattingType { None, Number, NumericOnly, Money, Currency, Currency_8_2, Percent, Phone, Date, Integer }
+    public enum InputDataFormattingType { None, Number, NumericOnly, Money, Currency, Currency_8_2, Percent, Phone, Date, Integer, Int32 }
 
     /// <summary>A control that PrmDOUserControl binds to a column of its entity.</summary>
     public interface IPrmBound
@@ -25,9 +25,18 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
     public class PrmLabel : Label { }
 
-    public class PrmButton : Button { public string ToolTipText { get; set; } }
+    public class PrmButton : Button
+    {
+        public PrmButton() { }
+        public PrmButton(IContainer container) { container?.Add(this); }
+        public string ToolTipText { get; set; }
+    }
 
-    public class PrmPanel : Panel { }
+    public class PrmPanel : Panel
+    {
+        public PrmPanel() { }
+        public PrmPanel(IContainer container) { container?.Add(this); }
+    }
 
     public class PrmGroupBox : GroupBox
     {
@@ -54,6 +63,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         protected override void OnTextChanged(EventArgs e)
         {
             modified = true;
+            if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
             base.OnTextChanged(e);
             TextBoxChanged?.Invoke(this, e);
         }
@@ -97,6 +107,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         protected override void OnCheckedChanged(EventArgs e)
         {
             Modified = true;
+            if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
             base.OnCheckedChanged(e);
         }
     }
@@ -148,6 +159,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         protected override void OnValueChanged(EventArgs e)
         {
             Modified = true;
+            if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
             base.OnValueChanged(e);
         }
     }
@@ -160,7 +172,12 @@ namespace iMedica.Prm.Client.UI.BaseControls
         {
             Height = 21;
             Controls.Add(box);
-            box.TextChanged += (s, e) => { Modified = true; SelectionChanged?.Invoke(this, e); };
+            box.TextChanged += (s, e) =>
+            {
+                Modified = true;
+                if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
+                if (!quiet) SelectionChanged?.Invoke(this, e);
+            };
         }
         public string ColumnName { get; set; }
         public string ControlContextKey { get; set; }
@@ -172,13 +189,22 @@ namespace iMedica.Prm.Client.UI.BaseControls
         public event EventHandler SelectionChanged;
         public override string Text { get => box.Text; set => box.Text = value; }
 
+        /// <summary>A date set by code, not typed or picked: it raises no SelectionChanged.</summary>
         public DateTime? Value
         {
             get => DateTime.TryParse(box.Text, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime d) ? d : (DateTime?)null;
-            set => box.Text = value?.ToString("d", CultureInfo.CurrentCulture) ?? "";
+            set
+            {
+                quiet = true;
+                try { box.Text = value?.ToString("d", CultureInfo.CurrentCulture) ?? ""; }
+                finally { quiet = false; }
+            }
         }
 
+        bool quiet;
         public DateTime DateTimeValue { get => Value ?? DateTime.MinValue; set => Value = value; }
+        public DateTime? DateTimeValueNull => Value;
+        public NeoDate Date { get => (NeoDate)Value; set => Value = value.IsNull ? (DateTime?)null : value.Value; }
 
         public object BoundValue { get => Value; set => Value = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
 

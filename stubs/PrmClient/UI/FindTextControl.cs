@@ -60,6 +60,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         public string ToolTipText { get; set; }
         public string Caption => Label?.Text ?? LabelText ?? Name;
         public event EventHandler SelectionChanged;
+        public ControlContext ControlContext { get; } = new ControlContext();
 
         public SelectedItemCollection SelectedItems { get; } = new SelectedItemCollection();
         public Guid SelectedGuid => SelectedItems.List.Count > 0 ? SelectedItems.List[0].GuidKey : Guid.Empty;
@@ -92,6 +93,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         {
             Show(keys);
             Modified = true;
+            if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -118,7 +120,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
         {
             ObjectContext context = Context;
             if (context == null || FindTableName == null) return;
-            var rows = context.All(EntityMap.TableType(FindTableName)).Select(Item).OrderBy(i => i.Name).ToList();
+            var rows = context.All(EntityMap.TableType(FindTableName)).Where(ControlContext.Matches).Select(Item).OrderBy(i => i.Name).ToList();
             using (Form form = new Form { Text = Caption, Width = 320, Height = 360, StartPosition = FormStartPosition.CenterParent })
             {
                 ListBox list = new ListBox { Dock = DockStyle.Fill, SelectionMode = MultiSelect ? SelectionMode.MultiExtended : SelectionMode.One, DisplayMember = "Name" };

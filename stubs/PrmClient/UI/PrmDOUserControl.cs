@@ -24,7 +24,7 @@ namespace iMedica.Prm.Client.Data
         public Guid CurrentUserGuid { get; set; }
     }
 
-    public static class PrmApplication
+    public static partial class PrmApplication
     {
         public static RuntimeContext RuntimeContext { get; } = new RuntimeContext();
     }
@@ -32,7 +32,7 @@ namespace iMedica.Prm.Client.Data
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public class PrmForm : Form { }
+    public partial class PrmForm : Form { }
 
     /// <summary>A form that shows a data-object screen over one object context.</summary>
     public class PrmDOForm : PrmForm
@@ -49,16 +49,29 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         public virtual void InitDOControl(PrmDataObject dataObject) { DataObject = dataObject; }
 
-        /// <summary>Shows the entity's values in every bound child control.</summary>
+        bool loading;
+
+        /// <summary>Shows the entity's values in every bound child control; the loaded screen counts as unmodified.</summary>
         public virtual void LoadData()
         {
             IEntityObject eo = DataObject?.EO;
             if (eo == null) return;
-            foreach (IPrmBound c in Bound(this))
+            loading = true;
+            try
             {
-                c.BoundValue = eo.GetProperty(c.ColumnName);
-                c.Modified = false;
+                foreach (IPrmBound c in Bound(this)) c.BoundValue = eo.GetProperty(c.ColumnName);
             }
+            finally { loading = false; }
+            foreach (IPrmBound c in Bound(this, true)) c.Modified = false;
+        }
+
+        /// <summary>What SaveWhenModified does: a control's new value goes to the entity at once, not first on save.</summary>
+        internal static void WriteThrough(Control c)
+        {
+            PrmDOUserControl screen = ScreenOf(c);
+            IPrmBound b = (IPrmBound)c;
+            if (screen == null || screen.loading || screen.DataObject?.EO == null || string.IsNullOrEmpty(b.ColumnName)) return;
+            screen.DataObject.EO.SetProperty(b.ColumnName, b.BoundValue);
         }
 
         /// <summary>Checks the required controls (unless bypassed), then writes the modified controls back to the entity.</summary>
@@ -78,20 +91,20 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         public virtual bool ValidateRequired()
         {
-            IPrmBound missing = Bound(this).FirstOrDefault(c => c.Required && ((Control)c).Enabled && c.BoundValue == null);
+            IPrmBound missing = Bound(this, true).FirstOrDefault(c => c.Required && ((Control)c).Enabled && c.BoundValue == null);
             if (missing == null) return true;
             MessageBox.Show(this, missing.Caption + " is required.", "Required", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return false;
         }
 
         /// <summary>The bound controls of a screen, not those of a nested screen with its own data object.</summary>
-        internal static IEnumerable<IPrmBound> Bound(Control parent)
+        internal static IEnumerable<IPrmBound> Bound(Control parent, bool unbound = false)
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is IPrmBound b && !string.IsNullOrEmpty(b.ColumnName)) yield return b;
+                if (c is IPrmBound b && (unbound || !string.IsNullOrEmpty(b.ColumnName))) yield return b;
                 if (c is PrmDOUserControl nested && nested.DataObject != null) continue;
-                foreach (IPrmBound inner in Bound(c)) yield return inner;
+                foreach (IPrmBound inner in Bound(c, unbound)) yield return inner;
             }
         }
 

@@ -3,5 +3,9 @@ namespace iMedica.Prm.Client.UI.BaseControls
 {
     public class PrmTabControl : Crownwood.DotNetMagic.Controls.TabControl { }
 
-    public class PrmTabPage : Crownwood.DotNetMagic.Controls.TabPage { }
+    public class PrmTabPage : Crownwood.DotNetMagic.Controls.TabPage, System.ComponentModel.ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
 }

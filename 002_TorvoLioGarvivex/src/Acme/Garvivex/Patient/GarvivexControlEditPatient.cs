@@ -14,6 +14,7 @@ namespace Acme.Garvivex.Patient
     using iMedica.Prm.Client.UI.Demographics;
     using Neo.Database;
     using Neo.Database.DataStoreCommand;
+    using TorvoLio.Garvivex.Patient;
 
     /// <summary>
     /// Adds the GARVIVEX tab to the base patient editor. Each of its fields is bound through ColumnName
@@ -527,6 +528,7 @@ namespace Acme.Garvivex.Patient
             this.checkBoxHomeless.TabIndex = 9;
             this.checkBoxHomeless.Text = "Homeless";
             this.checkBoxHomeless.UseVisualStyleBackColor = true;
+            this.checkBoxHomeless.CheckedChanged += new System.EventHandler(this.checkBoxHomeless_CheckedChanged);
             // 
             // labelHomelessEffectiveDate
             // 
