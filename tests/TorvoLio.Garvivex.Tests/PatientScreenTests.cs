@@ -35,8 +35,8 @@ namespace TorvoLio.Garvivex.Tests
         }.Concat(garvivex.Length == 0 ? new XElement[0] : new[] { Row("GarvivexAccountResponsibleParty", new object[] { "AccountResponsiblePartyUid", Party }.Concat(garvivex).ToArray()) }).ToArray();
 
         /// <summary>The party with a complete sliding fee: monthly 3125, family 3, 01/15/2024, class B.</summary>
-        static XElement[] Complete(string state = "CA", int family = 3, object cls = null) => PartyData(state, "PayFrequency", 4, "MonthlyIncome", 3125, "FamilySize", family,
-            "SFEffectiveDate", "2024-01-15T00:00:00", "SFScheduleDetailUid", cls ?? ClassB, "SFCorporationUid", Carrier, "SFFormOfDeclarationUid", Declaration);
+        static XElement[] Complete() => PartyData("CA", "PayFrequency", 4, "MonthlyIncome", 3125, "FamilySize", 3,
+            "SFEffectiveDate", "2024-01-15T00:00:00", "SFScheduleDetailUid", ClassB, "SFCorporationUid", Carrier, "SFFormOfDeclarationUid", Declaration);
 
         static Host OpenParty(XElement[] data)
         {
