@@ -6,7 +6,8 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-// Windows Forms under Mono runs on one thread: test classes must not open screens side by side.
+// Windows Forms under Mono runs on one thread, and the start sets the host's one runtime context (the data file):
+// test classes must not open screens side by side.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TorvoLio.Garvivex.Tests
@@ -51,9 +52,13 @@ namespace TorvoLio.Garvivex.Tests
         static System.Collections.Generic.IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
+        /// <summary>Clicks a button as the user does, bringing its tab to the front first.</summary>
         public void Click(string name)
         {
-            Get<Button>(name).PerformClick();
+            Button button = Get<Button>(name);
+            for (Control c = button; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            button.PerformClick();
             Application.DoEvents();
         }
 

@@ -257,7 +257,7 @@ namespace TorvoLio.Garvivex.Tests
         public void SystemDefaultLocksAndFillsTheNameOfTheBuiltInRecord(string userDefined, string name, bool nameEnabled, string savedName)
         {
             using (Host host = new Host(
-                Row("GarvivexViewSFInsuranceCarrier", "SFInsuranceCarrierUid", Id(1), "Name", "SF Corp"),
+                Row("Corporation", "CorporationUid", Id(1), "Name", "SF Corp"),
                 Row("GarvivexListSystemDefault", "SystemDefaultUid", Id(2), "UserDefined", userDefined, "Name", name)))
             {
                 host.Open("GarvivexControlSystemDefault", "GarvivexListSystemDefault", Id(2).ToString());

@@ -46,11 +46,4 @@ namespace iMedica.Prm.BusinessObject
         public bool DefaultFirstSlidingFeeClass { get => Get<bool>(); set => Set(value); }
         public Guid SFCorporationUid { get => Get<Guid>(); set => Set(value); }
     }
-
-    /// <summary>The sliding-fee carriers a default or a responsible party can name.</summary>
-    public partial class GarvivexViewSFInsuranceCarrier : EntityObject
-    {
-        public Guid SFInsuranceCarrierUid { get => Get<Guid>(); set => Set(value); }
-        public string Name { get => Get<string>(); set => Set(value); }
-    }
 }
