@@ -1287,7 +1287,7 @@ namespace InstallationManager
             try
             {
                 TimeSpan ts = DateTime.Now - ProcessingStarted;
-                if (ts.Minutes > 1)
+                if (ts.TotalMinutes > 1)
                 {
                     ProcessingStarted = DateTime.Now;
                 }
