@@ -48,11 +48,7 @@ namespace GarvivexHost
             if (typeof(ControlFindGeneric).IsAssignableFrom(type))
                 return new FormFind(type.Name, (ControlFindGeneric)Create(type, new object[] { new FindDBAccess(context, args[2]) }, args.Skip(3)));
             if (typeof(ControlTrackingBase).IsAssignableFrom(type))
-            {
-                string[] rest = args.Skip(2).ToArray();
-                ParameterInfo[] ps = type.GetConstructors().First(c => c.GetParameters().Length == rest.Length).GetParameters();
-                return new FormTracking(type.Name, type, rest.Select((s, i) => Convert(s, ps[i].ParameterType)).ToArray());
-            }
+                return new FormTracking(type.Name, type, Arguments(type, new object[0], args.Skip(2)));
             IEntityObject eo = context.GetObjectFromTable(args[2], Guid.Parse(args[3]));
             if (eo == null) throw new ArgumentException("No " + args[2] + " " + args[3] + " in " + args[0]);
             return new FormEdit(type.Name, new PrmDataObject(eo), (PrmDOUserControl)Create(type, new object[0], args.Skip(4)));
@@ -64,13 +60,15 @@ namespace GarvivexHost
             ?? throw new ArgumentException("No add-in class " + name);
 
         /// <summary>Calls the constructor that takes the given leading objects and then as many of the text arguments.</summary>
-        static object Create(Type type, object[] lead, System.Collections.Generic.IEnumerable<string> text)
+        static object Create(Type type, object[] lead, System.Collections.Generic.IEnumerable<string> text) =>
+            Activator.CreateInstance(type, Arguments(type, lead, text));
+
+        /// <summary>The leading objects and the text arguments converted to the types of the constructor that takes that many.</summary>
+        static object[] Arguments(Type type, object[] lead, System.Collections.Generic.IEnumerable<string> text)
         {
             string[] rest = text.ToArray();
-            ConstructorInfo ctor = type.GetConstructors().First(c => c.GetParameters().Length == lead.Length + rest.Length);
-            ParameterInfo[] ps = ctor.GetParameters();
-            object[] values = lead.Concat(rest.Select((s, i) => Convert(s, ps[lead.Length + i].ParameterType))).ToArray();
-            return ctor.Invoke(values);
+            ParameterInfo[] ps = type.GetConstructors().First(c => c.GetParameters().Length == lead.Length + rest.Length).GetParameters();
+            return lead.Concat(rest.Select((s, i) => Convert(s, ps[lead.Length + i].ParameterType))).ToArray();
         }
 
         /// <summary>Runs a charge processor on the superbill as the host does after superbill entry, or a claim
