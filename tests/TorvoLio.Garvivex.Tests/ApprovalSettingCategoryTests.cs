@@ -117,7 +117,7 @@ namespace TorvoLio.Garvivex.Tests
         [InlineData(1, "_buttonMoveDown", new[] { "A", "C", "B" }, false, true)]
         public void MoveButtonsSwapDisplayOrders(int row, string button, string[] order, bool downAfter, bool upAfter)
         {
-            using (Host host = Open(Code(1, "A", 1, Period, 1), Code(2, "B", 2, Period, 2), Code(3, "C", 3, null, 3)))
+            using (Host host = Open(Code(1, "A", 1, Period, 1), Code(4, "X", 2, OtherPeriod, 3), Code(2, "B", 3, Period, 2), Code(3, "C", 4, null, 3)))
             {
                 Assert.False(host.Get<PrmButton>("_buttonMoveUp").Enabled);
                 ClickCell(host, row, 2);
@@ -129,9 +129,8 @@ namespace TorvoLio.Garvivex.Tests
                 Assert.Equal(upAfter, host.Get<PrmButton>("_buttonMoveUp").Enabled);
 
                 host.Click("buttonOK");
-                for (int i = 0; i < 3; i++)
-                    Assert.Equal((Array.IndexOf(order, ((char)('A' + i)).ToString()) + 1).ToString(),
-                        (string)host.Saved("GarvivexRelApprovalSetting", "RelApprovalSettingUid", Id(101 + i)).Attribute("DisplayOrder"));
+                Assert.Equal(order[0] + "X" + order[1] + order[2], string.Concat(XDocument.Load(host.DataFile).Root.Elements("GarvivexRelApprovalSetting")
+                    .OrderBy(e => (int)e.Attribute("DisplayOrder")).Select(e => (string)e.Attribute("Description"))));
             }
         }
 

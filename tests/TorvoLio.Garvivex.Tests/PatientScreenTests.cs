@@ -82,10 +82,13 @@ namespace TorvoLio.Garvivex.Tests
             using (Host host = OpenParty(PartyData("CA").Append(Row(History, "AccountResponsiblePartySFHistoryUid", Id(20), "AccountResponsiblePartyUid", Party,
                 "SFEffectiveDate", "2023-06-01T00:00:00", "RefusedFSMI", "true")).ToArray()))
             {
+                Assert.Equal(new[] { "Sliding Fee Schedule is required." }, Messages(() => host.Click("buttonOK")));
                 host.Get<FindTextControl>("findsfSchedule").LoadData(Schedule);
                 host.Get<PrmRadioButton>("prmPayPeriodMonthly").Checked = true;
                 Type(host, "textBoxPayPeriodIncome", "3125");
-                host.Get<FindDateBox>("findDateSFEffectiveDate").Text = "01/15/2024";
+                TextBox date = host.Get<FindDateBox>("findDateSFEffectiveDate").Controls.OfType<TextBox>().Single();
+                date.Clear();
+                Assert.Empty(Messages(() => { foreach (char key in "1/15/2024") date.AppendText(key.ToString()); }));
                 host.Get<PrmNumericUpDown>("numFamilySize").Value = 3;
                 Assert.Equal("$37,500.00", host.Get<PrmTextBox>("textBoxAnnualIncome").Text);
                 Assert.Equal("150", host.Get<PrmTextBox>("textSFPctPov").Text);
@@ -250,6 +253,7 @@ namespace TorvoLio.Garvivex.Tests
                 Assert.True(host.Get<PrmCheckBox>("checkBoxTranslation").Checked);
                 Assert.Equal(Id(11), host.Get<FindTextControl>("findVeteranStatus").SelectedGuid);
                 host.Get<PrmCheckBox>("checkBoxHomeless").Checked = true;
+                Assert.Equal(new[] { "Homeless Status is required." }, Messages(() => host.Click("buttonOK")));
                 host.Get<FindDateBox>("findHomelessEffectiveDate").Text = "03/01/2024";
                 host.Get<FindTextControl>("findHomelessStatus").LoadData(Status);
                 Assert.Empty(Messages(() => host.Click("buttonOK")));

@@ -49,11 +49,15 @@ namespace iMedica.Prm.BusinessObject
         /// <summary>The highest display order among the rows of this setting and category.</summary>
         public int LastDisplayOrder => Siblings.Select(r => r.DisplayOrder).DefaultIfEmpty(0).Max();
 
-        /// <summary>Moves the row one place down: swaps its display order with the next row's.</summary>
-        public void IncrementDisplayOrder() => Swap(Siblings.Where(r => r.DisplayOrder > DisplayOrder).OrderBy(r => r.DisplayOrder).FirstOrDefault());
+        /// <summary>The sibling rows listed beside this one: those of its approval period and of no period.</summary>
+        IEnumerable<GarvivexRelApprovalSetting> Listed => Siblings
+            .Where(r => r.ApprovalPeriodUid == ApprovalPeriodUid || r.ApprovalPeriodUid == Guid.Empty || ApprovalPeriodUid == Guid.Empty);
 
-        /// <summary>Moves the row one place up: swaps its display order with the previous row's.</summary>
-        public void DecrementDisplayOrder() => Swap(Siblings.Where(r => r.DisplayOrder < DisplayOrder).OrderByDescending(r => r.DisplayOrder).FirstOrDefault());
+        /// <summary>Moves the row one place down: swaps its display order with the next listed row's.</summary>
+        public void IncrementDisplayOrder() => Swap(Listed.Where(r => r.DisplayOrder > DisplayOrder).OrderBy(r => r.DisplayOrder).FirstOrDefault());
+
+        /// <summary>Moves the row one place up: swaps its display order with the previous listed row's.</summary>
+        public void DecrementDisplayOrder() => Swap(Listed.Where(r => r.DisplayOrder < DisplayOrder).OrderByDescending(r => r.DisplayOrder).FirstOrDefault());
 
         void Swap(GarvivexRelApprovalSetting other)
         {

@@ -71,6 +71,17 @@ namespace iMedica.Prm.Client.UI.BaseControls
         bool IsMoney => InputDataFormatting == InputDataFormattingType.Money || InputDataFormatting == InputDataFormattingType.Currency
             || InputDataFormatting == InputDataFormattingType.Currency_8_2;
 
+        /// <summary>A number box takes only the digits of its kind of number, and one decimal point where it has decimals.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            string point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            bool decimals = InputDataFormatting != InputDataFormattingType.NumericOnly && InputDataFormatting != InputDataFormattingType.Int32;
+            if (InputDataFormatting != InputDataFormattingType.None && !char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar)
+                && !(decimals && e.KeyChar.ToString() == point && !Text.Contains(point)))
+                e.Handled = true;
+            base.OnKeyPress(e);
+        }
+
         public object BoundValue
         {
             get
@@ -176,9 +187,21 @@ namespace iMedica.Prm.Client.UI.BaseControls
             {
                 Modified = true;
                 if (SaveWhenModified) PrmDOUserControl.WriteThrough(this);
-                if (!quiet) SelectionChanged?.Invoke(this, e);
+                typed = !quiet;
+                if (typed && DateTime.TryParseExact(box.Text, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.CurrentCulture, DateTimeStyles.None, out _))
+                    RaiseSelectionChanged();
             };
+            box.Leave += (s, e) => { if (typed) RaiseSelectionChanged(); };
         }
+
+        /// <summary>A typed date is selected once it is a whole date, or when the box is left.</summary>
+        void RaiseSelectionChanged()
+        {
+            typed = false;
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        bool typed;
         public string ColumnName { get; set; }
         public string ControlContextKey { get; set; }
         public PrmLabel Label { get; set; }

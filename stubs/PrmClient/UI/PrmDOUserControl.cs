@@ -74,12 +74,17 @@ namespace iMedica.Prm.Client.UI.BaseControls
             screen.DataObject.EO.SetProperty(b.ColumnName, b.BoundValue);
         }
 
-        /// <summary>Checks the required controls (unless bypassed), then writes the modified controls back to the entity.</summary>
+        /// <summary>Checks the required controls (unless bypassed), then writes the modified controls back to the entity;
+        /// a refused save drops the commands queued for it.</summary>
         public virtual bool SaveData(bool bBypassRequiredCheck)
         {
             IEntityObject eo = DataObject?.EO;
             if (eo == null) return true;
-            if (!bBypassRequiredCheck && !ValidateRequired()) return false;
+            if (!bBypassRequiredCheck && !ValidateRequired())
+            {
+                eo.Context.DataStoreCommands.Clear();
+                return false;
+            }
             foreach (IPrmBound c in Bound(this).Where(c => c.Modified))
             {
                 if (c is RadioButton r && !r.Checked) continue;
@@ -147,6 +152,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
             AcceptButton = ok;
             CancelButton = cancel;
             ok.Click += (s, e) => Save();
+            cancel.Click += (s, e) => Close();
         }
 
         /// <summary>Whether the user can resize the form.</summary>
