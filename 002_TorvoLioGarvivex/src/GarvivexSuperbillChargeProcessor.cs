@@ -1879,10 +1879,10 @@ namespace TorvoLio.Garvivex
                                             cspl_rec.ProcedureAllowed = Math.Round(nAllowedAmt, 2);
                                             cspl_rec.FixedCopayAmount = Math.Round(nAllowedAmt * cspl_rec.Units, 2);
 
-                                            // Update master charge if master allowed charge is greater than schedule.
-                                            if (spAllocSetLoop.ProcedureCharge < spAllocSetLoop.ProcedureAllowed)
+                                            // Update this row's charge if its allowed amount is greater than its charge.
+                                            if (cspl_rec.ProcedureCharge < cspl_rec.ProcedureAllowed)
                                             {
-                                                spAllocSetLoop.ProcedureCharge = spAllocSetLoop.ProcedureAllowed;
+                                                cspl_rec.ProcedureCharge = cspl_rec.ProcedureAllowed;
                                             }
                                             changes = true;
                                             break;

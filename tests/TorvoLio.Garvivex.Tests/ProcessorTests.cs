@@ -160,6 +160,19 @@ namespace TorvoLio.Garvivex.Tests
             }
         }
 
+        [Fact]
+        public void AggregateRangeRaisesEachLinesChargeToItsAllowedAmount()
+        {
+            XElement[] data = SlidingFeeVisit("AggPayorPlanType", true, "MinVsPct", 3);
+            foreach (XElement line in data.Where(e => e.Name == "SuperbillProcedure")) { line.SetAttributeValue("ProcedureCharge", "10.00"); line.SetAttributeValue("TotalCharge", "10.00"); }
+            using (Host host = new Host(data))
+            {
+                Charge(host);
+                Assert.Equal(new[] { "12.50", "12.50", "12.50", "12.50" }, new[] { 301, 302 }.SelectMany(n =>
+                    new[] { "ProcedureAllowed", "ProcedureCharge" }.Select(c => (string)SavedLine(host, n).Attribute(c))));
+            }
+        }
+
         // ---- G1: the rules ----
 
         /// <summary>Billing the secondary, the payer letter of the primary picks the items of that insurance type;
