@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace FarPoint.Win.Spread
 {
-    public enum OperationMode { Normal, ReadOnly, RowMode, SingleSelect, MultiSelect, ExtendedSelect }
+    public enum OperationMode { Normal, ExtendedSelect }
 
     public class CellClickEventArgs : System.EventArgs
     {

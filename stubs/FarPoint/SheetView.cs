@@ -4,11 +4,11 @@ using System.Windows.Forms;
 
 namespace FarPoint.Win.Spread
 {
-    public enum SelectionPolicy { Single, Range, MultiRange }
+    public enum SelectionPolicy { Single, MultiRange }
 
-    public enum SelectionUnit { Cell, Row, Column }
+    public enum SelectionUnit { Cell, Row }
 
-    public enum TextTipPolicy { Off, Fixed, Floating }
+    public enum TextTipPolicy { Fixed }
 
     public class SheetView
     {

@@ -11,7 +11,6 @@ namespace Neo.Core.Utilities { internal class Namespace { } }
 namespace Neo.Framework { internal class Namespace { } }
 namespace Neo.UI { internal class Namespace { } }
 namespace Prm.BaseClass { internal class Namespace { } }
-namespace Prm.Client.UtilityLibrary { internal class Namespace { } }
 namespace iMedica.Framework.Common { internal class Namespace { } }
 namespace iMedica.Framework.Configuration { internal class Namespace { } }
 namespace iMedica.Framework.Context { internal class Namespace { } }
@@ -25,6 +24,5 @@ namespace iMedica.Prm.Client.UI.PrmGeneralControls.Search { internal class Names
 namespace iMedica.Prm.Client.UI.PrmSpecialDataControls { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.PrmSpecialFind { internal class Namespace { } }
 namespace iMedica.Prm.Client.UI.TrackClaims { internal class Namespace { } }
-namespace iMedica.Prm.Common { internal class Namespace { } }
 namespace iMedica.Prm.Common.Enum { internal class Namespace { } }
 namespace iMedica.Prm.Core { internal class Namespace { } }

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace Neo.Core
 {
-    public enum SortDirection { Ascending, Descending, Asc = Ascending, Desc = Descending }
+    public enum SortDirection { Ascending, Descending, Asc = Ascending }
 
     /// <summary>Names the column that keys an entity's table when it is not the type name less its prefixes plus "Uid".</summary>
     [AttributeUsage(AttributeTargets.Class)]
@@ -114,7 +114,6 @@ namespace Neo.Core
 
         protected void Set(object value, [CallerMemberName] string name = null)
         {
-            if (name.EndsWith("Null") && GetType().GetProperty(name.Substring(0, name.Length - 4)) != null) name = name.Substring(0, name.Length - 4);
             object old = Row.Values.TryGetValue(name, out object raw) ? raw : null;
             if (value == null) Row.Values.Remove(name); else Row.Values[name] = value;
             if (Equals(Values.To(old, value?.GetType() ?? typeof(object)), value)) return;
@@ -289,11 +288,9 @@ namespace Neo.Core
     public class EntityFactory<T> : ObjectFactory where T : EntityObject
     {
         public EntityFactory(ObjectContext context) : base(context, typeof(T)) { }
-        public T CreateObject() => (T)Context.CreateObject(typeof(T), Guid.NewGuid());
         public T CreateObject(object key) => (T)Context.CreateObject(typeof(T), key);
         public T FindObject(object key) => Context.FindObject<T>(key);
         public IEntityObjectList<T> Find(string qualifier, params object[] args) => new EntityObjectList<T>(Context.All<T>()).Find(qualifier, args);
-        public IEntityObjectList<T> Find(IEntityObjectList<T> list, string qualifier, params object[] args) => list.Find(qualifier, args);
         public new T FindFirst(string qualifier, params object[] args) => Find(qualifier, args).FirstOrDefault();
         public T FindUnique(string qualifier, params object[] args)
         {

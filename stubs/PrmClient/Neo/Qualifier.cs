@@ -16,7 +16,7 @@ namespace Neo.Core
 
         public Qualifier(string text, params object[] args)
         {
-            tokens = Regex.Matches(text ?? "", @"\{\d+\}|'[^']*'|!=|<>|<=|>=|[=<>()]|[\w.@]+").Cast<Match>().Select(m => m.Value).ToList();
+            tokens = Regex.Matches(text ?? "", @"\{\d+\}|!=|[=()]|[\w.@]+").Cast<Match>().Select(m => m.Value).ToList();
             this.args = args ?? new object[] { null };
         }
 
@@ -52,7 +52,6 @@ namespace Neo.Core
 
         bool Term()
         {
-            if (Take("NOT")) return !Term();
             if (Take("("))
             {
                 bool inner = Or();
@@ -61,30 +60,20 @@ namespace Neo.Core
             }
             object left = entity.GetProperty(tokens[pos++]);
             string op = tokens[pos++].ToUpperInvariant();
-            if (op == "IS")
-            {
-                bool not = Take("NOT");
-                pos++;
-                return (left == null) != not;
-            }
             if (op == "IN")
             {
                 Take("(");
                 var set = new List<object>();
-                while (!Take(")")) { if (!Take(",")) set.Add(Value()); }
+                while (!Take(")")) set.Add(Value());
                 return set.Any(v => v is System.Collections.IEnumerable list && !(v is string) ? list.Cast<object>().Any(x => Values.Equal(left, x)) : Values.Equal(left, v));
             }
             object right = Value();
             if (left == null || right == null)
-                return op == "=" ? left == right : (op == "!=" || op == "<>") && left != right;
+                return op == "=" ? left == right : op == "!=" && left != right;
             switch (op)
             {
                 case "=": return Values.Compare(left, right) == 0;
-                case "!=": case "<>": return Values.Compare(left, right) != 0;
-                case "<": return Values.Compare(left, right) < 0;
-                case "<=": return Values.Compare(left, right) <= 0;
-                case ">": return Values.Compare(left, right) > 0;
-                case ">=": return Values.Compare(left, right) >= 0;
+                case "!=": return Values.Compare(left, right) != 0;
                 case "LIKE":
                     return Regex.IsMatch(Values.Text(left), "^" + Regex.Escape(Values.Text(right)).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             }
@@ -94,11 +83,7 @@ namespace Neo.Core
         object Value()
         {
             string t = tokens[pos++];
-            if (t.StartsWith("{")) return args[int.Parse(t.Substring(1, t.Length - 2))];
-            if (t.StartsWith("'")) return t.Substring(1, t.Length - 2);
-            if (t.Equals("null", StringComparison.OrdinalIgnoreCase)) return null;
-            if (t.Equals("true", StringComparison.OrdinalIgnoreCase) || t.Equals("false", StringComparison.OrdinalIgnoreCase)) return bool.Parse(t);
-            return t;
+            return t.StartsWith("{") ? args[int.Parse(t.Substring(1, t.Length - 2))] : t;
         }
     }
 }
@@ -108,7 +93,7 @@ namespace Neo.Core.Qualifiers
     /// <summary>A qualifier built condition by condition, as the find screens do.</summary>
     public class DynamicQualifier
     {
-        public enum ComparisonType { Equal, NotEqual, Like, StartsWith, GreaterThan, GreaterThanOrEqual, LessThan, LessThanOrEqual, In }
+        public enum ComparisonType { Equal, NotEqual, StartsWith, In }
 
         readonly List<string> conditions = new List<string>();
         readonly List<object> args = new List<object>();
@@ -119,12 +104,7 @@ namespace Neo.Core.Qualifiers
             switch (comparison)
             {
                 case ComparisonType.NotEqual: op = "!="; break;
-                case ComparisonType.Like: op = "LIKE"; value = "%" + value + "%"; break;
                 case ComparisonType.StartsWith: op = "LIKE"; value = value + "%"; break;
-                case ComparisonType.GreaterThan: op = ">"; break;
-                case ComparisonType.GreaterThanOrEqual: op = ">="; break;
-                case ComparisonType.LessThan: op = "<"; break;
-                case ComparisonType.LessThanOrEqual: op = "<="; break;
                 case ComparisonType.In: op = "IN"; break;
                 default: op = "="; break;
             }

@@ -11,7 +11,7 @@ using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public enum InputDataFormattingType { None, Number, Numeric, NumericOnly, Money, Currency, Currency_8_2, Percent, Phone, Date, Integer, Int32 }
+    public enum InputDataFormattingType { None, Number, Numeric, NumericOnly, Money, Currency, Currency_8_2, Int32 }
 
     /// <summary>A control that PrmDOUserControl binds to a column of its entity.</summary>
     public interface IPrmBound
@@ -176,7 +176,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
     }
 
     /// <summary>A date typed as text in the current culture; blank is no date.</summary>
-    public class FindDateBox : UserControl, ISupportInitialize, IPrmBound
+    public class FindDateBox : UserControl, IPrmBound
     {
         readonly TextBox box = new TextBox { Dock = DockStyle.Fill };
         public FindDateBox()
@@ -230,9 +230,6 @@ namespace iMedica.Prm.Client.UI.BaseControls
         public NeoDate Date { get => (NeoDate)Value; set => Value = value.IsNull ? (DateTime?)null : value.Value; }
 
         public object BoundValue { get => Value; set => Value = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
-
-        public void BeginInit() { }
-        public void EndInit() { }
     }
 
     public class PrmNote : UserControl, ISupportInitialize, IPrmBound

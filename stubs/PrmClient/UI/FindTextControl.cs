@@ -10,7 +10,7 @@ using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public enum FindControlLabelPosition { Left, Top, None }
+    public enum FindControlLabelPosition { Left }
 
     public class SelectedItem
     {

@@ -1,7 +1,10 @@
 // Stand-in for the host client's spreads (iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheet…): a grid of
-// entities whose columns come from a named column definition in ColumnDefinitions.xml.
+// entities whose columns come from a named column definition in ColumnDefinitions.xml (button columns too), rows whose
+// inactive columns hold true shown grey.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -44,11 +47,14 @@ namespace iMedica.Prm.Client.UI.BaseControls
         public delegate object GetDataObjectValueDelegate(object o, string name, string datatype, ref bool handled);
 
         readonly List<IEntityObject> rows = new List<IEntityObject>();
-        IEntityObjectList entityList;
+        IEnumerable entityList;
 
         public GetDataObjectValueDelegate GetDataObjectValueMethod { get; set; }
 
-        public IEntityObjectList EntityList
+        /// <summary>Semicolon-separated (dotted) columns: a row is inactive when one of them holds true.</summary>
+        public string InactiveColumnName { get; set; }
+
+        public IEnumerable EntityList
         {
             get => entityList;
             set { entityList = value; Fill(); }
@@ -56,24 +62,38 @@ namespace iMedica.Prm.Client.UI.BaseControls
 
         public IEntityObject GetDataObjectForRow(int row) => row >= 0 && row < rows.Count ? rows[row] : null;
 
-        /// <summary>Shows the entity list: one row an entity, each cell what the value method answers or else the column's value.</summary>
-        protected void Fill()
+        /// <summary>Shows the entity list: one row an entity, each cell what the value method answers or else the column's
+        /// value; button and editable columns as the definition says, inactive rows grey.</summary>
+        void Fill()
         {
             List<XmlElement> columns = Columns;
             rows.Clear();
             Spread.Rows.Clear();
             Spread.Columns.Clear();
-            foreach (XmlElement c in columns) Spread.Columns.Add(c.GetAttribute("name"), c.GetAttribute("caption"));
+            Spread.ReadOnly = false;
+            foreach (XmlElement c in columns)
+            {
+                DataGridViewColumn column = c.GetAttribute("datatype") == "button"
+                    ? new DataGridViewButtonColumn { Text = c.GetAttribute("text"), UseColumnTextForButtonValue = true, FillWeight = 20 }
+                    : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+                column.Name = c.GetAttribute("name");
+                column.HeaderText = c.GetAttribute("caption");
+                column.ReadOnly = c.GetAttribute("edit") != "true";
+                Spread.Columns.Add(column);
+            }
             if (entityList == null) return;
             foreach (IEntityObject eo in entityList)
             {
                 rows.Add(eo);
-                Spread.Rows.Add(columns.Select(c => (object)CellText(eo, c.GetAttribute("name"), c.GetAttribute("datatype"))).ToArray());
+                int i = Spread.Rows.Add(columns.Select(c => (object)CellText(eo, c.GetAttribute("name"), c.GetAttribute("datatype"))).ToArray());
+                if (InactiveColumnName != null && InactiveColumnName.Split(';').Any(p => eo.GetProperty(p) is bool b && b))
+                    Spread.Rows[i].DefaultCellStyle.ForeColor = SystemColors.GrayText;
             }
         }
 
-        protected string CellText(IEntityObject eo, string name, string datatype)
+        string CellText(IEntityObject eo, string name, string datatype)
         {
+            if (datatype == "button") return null;
             bool handled = false;
             object value = GetDataObjectValueMethod?.Invoke(eo, name, datatype, ref handled);
             if (!handled && value == null) value = eo.GetProperty(name);

@@ -1,22 +1,14 @@
 // Stand-in for the host client's entity spreads (iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheetDataTemplate<T>,
-// PrmSpreadSingleSheetNeo): one row an entity of a list, the columns of a named column definition (button columns too),
-// rows whose inactive columns hold true shown grey, edits of editable columns written to the row's entity, and the
-// click, active-cell, selection and scroll members of the spread.
+// PrmSpreadSingleSheetNeo): the data spread of Spread.cs with edits of editable columns written to the row's entity, and
+// the click, active-cell, selection and scroll members of the spread.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Globalization;
-using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using FarPoint.Win.Spread;
 using Neo.Core;
 
 namespace iMedica.Prm.Client.UI.BaseControls
 {
-    public class PrmSpreadSingleSheetDataTemplate<T> : PrmSpreadSingleSheet where T : class, IEntityObject
+    public class PrmSpreadSingleSheetDataTemplate<T> : PrmSpreadSingleSheetData where T : class, IEntityObject
     {
         public class DataObjectClickEventArgs : EventArgs
         {
@@ -41,16 +33,13 @@ namespace iMedica.Prm.Client.UI.BaseControls
         /// <summary>An edited cell was written to its row's entity.</summary>
         public event DataObjectEventHandler DataObjectUpdated;
 
-        readonly List<T> rows = new List<T>();
-        IList entityList;
-
         public PrmSpreadSingleSheetDataTemplate()
         {
             Sheet = new SheetView(Spread);
-            Spread.CellClick += (s, e) => DataObjectClick?.Invoke(this, new DataObjectClickEventArgs(e.Row, e.Column, GetDataObjectForRow(e.Row)));
+            Spread.CellClick += (s, e) => DataObjectClick?.Invoke(this, new DataObjectClickEventArgs(e.Row, e.Column, (T)GetDataObjectForRow(e.Row)));
             Spread.CellEndEdit += (s, e) =>
             {
-                T eo = GetDataObjectForRow(e.RowIndex);
+                T eo = (T)GetDataObjectForRow(e.RowIndex);
                 if (eo == null || !SaveWhenModified) return;
                 eo.SetProperty(Spread.Columns[e.ColumnIndex].Name, Spread[e.ColumnIndex, e.RowIndex].Value);
                 DataObjectUpdated?.Invoke(this, new DataObjectEventArgs(eo));
@@ -63,17 +52,6 @@ namespace iMedica.Prm.Client.UI.BaseControls
         public bool EditModePermanent { get; set; }
         public bool SaveWhenModified { get; set; }
         public TextTipPolicy TextTipPolicy { get; set; }
-
-        /// <summary>Semicolon-separated (dotted) columns: a row is inactive when one of them holds true.</summary>
-        public string InactiveColumnName { get; set; }
-
-        public IList EntityList
-        {
-            get => entityList;
-            set { entityList = value; Fill(); }
-        }
-
-        public T GetDataObjectForRow(int row) => row >= 0 && row < rows.Count ? rows[row] : null;
 
         /// <summary>Blank rows need columns, which come with the column definition; the entity list sets the rows after.</summary>
         public int RowCount
@@ -107,46 +85,7 @@ namespace iMedica.Prm.Client.UI.BaseControls
             Spread.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             Spread.AutoSizeRowsMode = autoSizeRows ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
         }
-
-        void Fill()
-        {
-            List<XmlElement> columns = Columns;
-            rows.Clear();
-            Spread.Rows.Clear();
-            Spread.Columns.Clear();
-            Spread.ReadOnly = false;
-            foreach (XmlElement c in columns)
-            {
-                DataGridViewColumn column = c.GetAttribute("datatype") == "button"
-                    ? new DataGridViewButtonColumn { Text = c.GetAttribute("text"), UseColumnTextForButtonValue = true, FillWeight = 20 }
-                    : (DataGridViewColumn)new DataGridViewTextBoxColumn();
-                column.Name = c.GetAttribute("name");
-                column.HeaderText = c.GetAttribute("caption");
-                column.ReadOnly = c.GetAttribute("edit") != "true";
-                Spread.Columns.Add(column);
-            }
-            if (entityList == null) return;
-            foreach (T eo in entityList)
-            {
-                rows.Add(eo);
-                int i = Spread.Rows.Add(columns.Select(c => (object)CellText(eo, c.GetAttribute("name"), c.GetAttribute("datatype"))).ToArray());
-                if (InactiveColumnName != null && InactiveColumnName.Split(';').Any(p => eo.GetProperty(p) is bool b && b))
-                    Spread.Rows[i].DefaultCellStyle.ForeColor = SystemColors.GrayText;
-            }
-        }
-
-        static string CellText(T eo, string name, string datatype)
-        {
-            if (datatype == "button") return null;
-            object value = eo.GetProperty(name);
-            if (datatype == "money" && value != null) return Convert.ToDecimal(value, CultureInfo.InvariantCulture).ToString("C", CultureInfo.CurrentCulture);
-            return Convert.ToString(value, CultureInfo.CurrentCulture);
-        }
     }
 
-    public class PrmSpreadSingleSheetNeo : PrmSpreadSingleSheetDataTemplate<IEntityObject>, ISupportInitialize
-    {
-        public void BeginInit() { }
-        public void EndInit() { }
-    }
+    public class PrmSpreadSingleSheetNeo : PrmSpreadSingleSheetDataTemplate<IEntityObject> { }
 }
