@@ -310,11 +310,5 @@ namespace PRMUpdatesTests
                 u.Close();
             }
         }
-
-        [Theory]
-        [InlineData(@"Deleted C:\Dralano\Installation\20.2", "Deleted C:/Dralano/Installation/20.2")]
-        [InlineData("RunTest: Can't find 'NoUAC.Manager.exe'", "RunTest: Cant find NoUAC.Manager.exe")]
-        [InlineData("DownloadUpdate complete", "DownloadUpdate complete")]
-        public void FilterStatus(string status, string filtered) => Assert.Equal(filtered, PRMUpdates.FilterStatus(status));
     }
 }

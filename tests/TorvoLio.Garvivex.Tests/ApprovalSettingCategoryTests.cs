@@ -39,58 +39,20 @@ namespace TorvoLio.Garvivex.Tests
         static List<string> Shown(Host host) =>
             host.First<FpSpread>().Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Description"].Value).ToList();
 
-        /// <summary>A click on a grid cell, as the mouse makes it: the cell becomes current, then the click is raised.</summary>
-        static void ClickCell(Host host, int row, int column)
-        {
-            FpSpread grid = host.First<FpSpread>();
-            grid.CurrentCell = grid[column, row];
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
-        }
-
-        /// <summary>Once a form that matches shows (a modal one too), runs the step on it from a timer.</summary>
-        static void WhenShown(Func<Form, bool> match, Action<Form> step)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form == null) return;
-                timer.Dispose();
-                step(form);
-            };
-            timer.Start();
-        }
-
         /// <summary>Add opens the dialog; the test fills it and presses OK (a refused dialog is then cancelled). Returns the messages shown.</summary>
-        static List<string> AddItems(Host host, Action<Form> fill) => Messages(() =>
+        static List<string> AddItems(Host host, Action<Form> fill) => Messages(() => WhenShown(f => f is FormEdit e && e.Control is GarvivexControlCopyFrom, dialog =>
         {
-            WhenShown(f => f is FormEdit e && e.Control is GarvivexControlCopyFrom, dialog =>
-            {
-                fill(dialog);
-                ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
-                if (dialog.Visible) dialog.Close();
-            });
-            host.Click("_buttonAdd");
-        });
+            fill(dialog);
+            ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+            if (dialog.Visible) dialog.Close();
+        }, () => host.Click("_buttonAdd")));
 
         static T In<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
-        /// <summary>Picks rows by name in a lookup's pick list.</summary>
-        static void Pick(Form dialog, string finder, params string[] names)
-        {
-            WhenShown(f => f.Controls.OfType<ListBox>().Any(), pick =>
-            {
-                ListBox list = pick.Controls.OfType<ListBox>().Single();
-                for (int i = 0; i < list.Items.Count; i++) list.SetSelected(i, names.Contains(((SelectedItem)list.Items[i]).Name));
-                pick.AcceptButton.PerformClick();
-            });
-            In<FindTextControl>(dialog, finder).Controls.OfType<Button>().Single().PerformClick();
-        }
 
         static void Fill(Form dialog, string description, bool procedures, bool contract, string rate)
         {
             In<PrmTextBox>(dialog, "textDescription").Text = description;
-            if (procedures) Pick(dialog, "findTextProcedureCode", "Adult cleaning", "Child cleaning");
+            if (procedures) Pick(In<FindTextControl>(dialog, "findTextProcedureCode"), "Adult cleaning", "Child cleaning");
             if (contract) In<FindTextControl>(dialog, "findTextContractTypeCode").LoadData(Contract);
             In<FindTextControl>(dialog, "findTextServiceSite").LoadData(Site);
             In<PrmTextBox>(dialog, "tbEncounterRate").Text = rate;
@@ -120,7 +82,7 @@ namespace TorvoLio.Garvivex.Tests
             using (Host host = Open(Code(1, "A", 1, Period, 1), Code(4, "X", 2, OtherPeriod, 3), Code(2, "B", 3, Period, 2), Code(3, "C", 4, null, 3)))
             {
                 Assert.False(host.Get<PrmButton>("_buttonMoveUp").Enabled);
-                ClickCell(host, row, 2);
+                ClickCell(host.First<FpSpread>(), row, 2);
                 Assert.True(host.Get<PrmButton>("_buttonMoveUp").Enabled && host.Get<PrmButton>("_buttonMoveDown").Enabled);
 
                 host.Click(button);
@@ -139,9 +101,9 @@ namespace TorvoLio.Garvivex.Tests
         {
             using (Host host = Open(Code(1, "A", 1, Period, 1), Code(2, "B", 2, Period, 2)))
             {
-                ClickCell(host, 0, 1);
+                ClickCell(host.First<FpSpread>(), 0, 1);
                 Assert.Equal(2, Shown(host).Count);
-                ClickCell(host, 0, 0);
+                ClickCell(host.First<FpSpread>(), 0, 0);
                 Assert.Equal(new[] { "B" }, Shown(host));
 
                 host.Click("buttonOK");
@@ -155,7 +117,7 @@ namespace TorvoLio.Garvivex.Tests
         {
             using (Host host = Open(Code(1, "A", 1, Period, 1)))
             {
-                ClickCell(host, 0, 0);
+                ClickCell(host.First<FpSpread>(), 0, 0);
                 Assert.Equal(new[] { "A Category cannot be created without codes.  Please add at least one code to continue." },
                     Messages(() => host.Click("buttonOK")));
                 Assert.True(host.Form.Visible);

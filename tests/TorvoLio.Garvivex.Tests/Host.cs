@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using iMedica.Prm.Client.UI.BaseControls;
 
 // Windows Forms under Mono runs on one thread, and the start sets the host's one runtime context (the data file):
 // test classes must not open screens side by side.
@@ -66,26 +67,49 @@ namespace TorvoLio.Garvivex.Tests
         public XElement Saved(string table, string key, Guid uid) =>
             XDocument.Load(DataFile).Root.Elements(table).Single(e => (string)e.Attribute(key) == uid.ToString());
 
+        /// <summary>Runs the action; each form that matches and shows meanwhile (a modal one too) gets the step, from a timer.</summary>
+        public static void WhenShown(Func<Form, bool> match, Action<Form> step, Action action)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && match(f)).ToList()) step(f);
+                    timer.Start();
+                };
+                timer.Start();
+                action();
+            }
+        }
+
         /// <summary>Runs the action and answers every message box it shows; returns their texts.</summary>
         public static System.Collections.Generic.List<string> Messages(Action action, DialogResult answer = DialogResult.OK)
         {
             var texts = new System.Collections.Generic.List<string>();
             var field = typeof(MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic)
                 .GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            WhenShown(f => f.GetType() == field.DeclaringType, f =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == field.DeclaringType && f.Visible).ToList())
-                    {
-                        texts.Add((string)field.GetValue(f));
-                        f.DialogResult = answer;
-                    }
-                };
-                timer.Start();
-                action();
-            }
+                texts.Add((string)field.GetValue(f));
+                f.DialogResult = answer;
+            }, action);
             return texts;
+        }
+
+        /// <summary>Picks rows by name in a lookup's pick list, as a user would.</summary>
+        public static void Pick(FindTextControl find, params string[] names) => WhenShown(f => f.Controls.OfType<ListBox>().Any(), f =>
+        {
+            ListBox list = f.Controls.OfType<ListBox>().Single();
+            for (int i = 0; i < list.Items.Count; i++) list.SetSelected(i, names.Contains(((SelectedItem)list.Items[i]).Name));
+            f.DialogResult = DialogResult.OK;
+        }, () => find.Controls.OfType<Button>().Single().PerformClick());
+
+        /// <summary>A click on a grid cell, as the mouse makes it: the cell becomes current, then the click is raised.</summary>
+        public static void ClickCell(DataGridView grid, int row, int column)
+        {
+            grid.CurrentCell = grid[column, row];
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
         }
 
         public void Dispose()

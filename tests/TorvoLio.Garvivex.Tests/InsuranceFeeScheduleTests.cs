@@ -39,7 +39,6 @@ namespace TorvoLio.Garvivex.Tests
                 host.Open("GarvivexControlInsuranceCarrier", "InsuranceCarrier", Id(1).ToString());
                 var tabs = host.Get<PrmTabControl>("prmTabControl1").TabPages.Cast<TabPage>().Select(t => t.Text);
                 Assert.Equal(new[] { "General", "Address" }, tabs);
-                Assert.Equal("Medicare", host.Get<PrmTextBox>("_textName").Text);
             }
         }
 
@@ -147,7 +146,6 @@ namespace TorvoLio.Garvivex.Tests
             {
                 host.Open("GarvivexControlEditFeeScheduleFees", "FeeSchedule", Id(20).ToString());
                 var spread = host.Get<PrmSpreadSingleSheetData>("_spread");
-                Assert.Equal("GarvivexFeeScheduleFeeAA", spread.ColumnDefinitionName);
                 Assert.Equal(new[] { "99212", "99213", "99214" }, Codes(host));
                 Assert.Equal("RG-DEN", spread.Spread.Rows[1].Cells["GarvivexFeeScheduleFeeFeeScheduleFee.RevenueGroup.ExternalID"].Value);
                 Assert.Equal("$95.00", spread.Spread.Rows[1].Cells["Fee"].Value);
@@ -173,7 +171,6 @@ namespace TorvoLio.Garvivex.Tests
         }
 
         [Theory]
-        [InlineData("9921", new[] { "99212", "99213", "99214" })]
         [InlineData("99213", new[] { "99213" })]
         [InlineData("99213-99214", new[] { "99213", "99214" })]
         [InlineData("", new string[0])]

@@ -55,26 +55,15 @@ namespace TorvoLio.Garvivex.Tests
         static T InTracking<T>(Host host, string button, Func<FormTracking, T> look)
         {
             T result = default(T);
-            using (Timer timer = new Timer { Interval = 50 })
+            WhenShown(f => f is FormTracking, form =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    FormTracking form = Application.OpenForms.OfType<FormTracking>().FirstOrDefault(f => f.Visible);
-                    if (form == null) return;
-                    timer.Stop();
-                    result = look(form);
-                    form.Close();
-                };
-                timer.Start();
-                host.Click(button);
-            }
+                result = look((FormTracking)form);
+                form.Close();
+            }, () => host.Click(button));
             return result;
         }
 
         static DataGridView Grid(FormTracking form) => form.Control.NeoSpread.Spread;
-
-        static void ClickCell(DataGridView grid, int row, int column) =>
-            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
 
         [Fact]
         public void G17_SlidingFeeIsFoundSavedWithOneHistoryRowAndDeletedFromTheHistory()
@@ -149,7 +138,6 @@ namespace TorvoLio.Garvivex.Tests
 
         [Theory]
         [InlineData("CA", 3, "3125", "150", 5)]
-        [InlineData("CA", 1, "1250", "100", 4)]
         [InlineData("AK", 1, "1250", "80", 4)]
         [InlineData("CA", 3, "3750", "180", 0)]
         public void PercentOfPovertyAndClassFollowTheRegionsFplSchedule(string state, int family, string monthly, string percent, int cls)

@@ -233,19 +233,11 @@ namespace TorvoLio.Garvivex.Tests
 
                 // Modify opens the edit screen modally: tick Use As Default there and press OK.
                 grid.CurrentCell = grid.Rows[0].Cells[0];
-                using (Timer timer = new Timer { Interval = 50 })
+                WhenShown(f => f is FormEdit, edit =>
                 {
-                    timer.Tick += (s, e) =>
-                    {
-                        FormEdit edit = Application.OpenForms.OfType<FormEdit>().FirstOrDefault(f => f.Visible);
-                        if (edit == null) return;
-                        timer.Stop();
-                        ((CheckBox)edit.Controls.Find("checkBoxUseAsDefault", true).Single()).Checked = true;
-                        edit.Save();
-                    };
-                    timer.Start();
-                    host.Click("buttonModify");
-                }
+                    ((CheckBox)edit.Controls.Find("checkBoxUseAsDefault", true).Single()).Checked = true;
+                    ((FormEdit)edit).Save();
+                }, () => host.Click("buttonModify"));
                 Assert.Equal(new object[] { "Yes", " " }, shown());
                 Assert.Equal(new[] { "true", "false", "true" }, Defaults(host));
             }

@@ -16,24 +16,6 @@ namespace TorvoLio.Garvivex.Tests
             return host.First<FarPoint.Win.Spread.FpSpread>().Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Name"].Value).ToArray();
         }
 
-        /// <summary>Picks rows by name in a lookup's pick list, as a user would.</summary>
-        static void Pick(FindTextControl find, params string[] names)
-        {
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<ListBox>().Any());
-                    if (form == null) return;
-                    ListBox list = form.Controls.OfType<ListBox>().Single();
-                    for (int i = 0; i < list.Items.Count; i++) list.SetSelected(i, names.Contains(((SelectedItem)list.Items[i]).Name));
-                    form.DialogResult = DialogResult.OK;
-                };
-                timer.Start();
-                find.Controls.OfType<Button>().Single().PerformClick();
-            }
-        }
-
         [Fact]
         public void ServiceSiteTypeSavesShowsAndFindsTypeOfBill()
         {
