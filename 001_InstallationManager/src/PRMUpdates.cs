@@ -68,10 +68,12 @@ namespace InstallationManager
         {
             this.client?.CancelPendingRequests();
             this.client?.Dispose();
+            this.client = null;
             if (myTrace != null)
             {
                 Trace.Listeners.Remove(myTrace);
                 myTrace.Close();
+                myTrace = null;
             }
         }
 
@@ -139,12 +141,13 @@ namespace InstallationManager
                 }
             }
         }
-        public async void RemoteTrace(string str)
+        public async Task RemoteTrace(string str)
         {
             try
             {
                 string Url = string.Format(BaseURL, string.Format("RemoteTrace"));
-                using (var response = await client?.PostAsync(Url, new StringContent(string.Format("\"{0}\"", str), System.Text.Encoding.UTF8, "application/json")))
+                string json = string.Concat(str.Select(c => c == '"' || c == '\\' ? "\\" + c : c < ' ' ? $"\\u{(int)c:x4}" : c.ToString()));
+                using (var response = await client?.PostAsync(Url, new StringContent(string.Format("\"{0}\"", json), System.Text.Encoding.UTF8, "application/json")))
                 {
                     response.EnsureSuccessStatusCode();
                     var data = await response.Content.ReadAsStringAsync();
@@ -193,6 +196,10 @@ namespace InstallationManager
             {
                 Updater.LocalTrace($"ExternalGetManagerUpdates: {Updater.BaseURL} - {Updater.DownloadFolder} - {Updater.AppVer}\r{e.Message}");
                 return false;
+            }
+            finally
+            {
+                Updater.Close();
             }
             return true;
         }
@@ -370,7 +377,7 @@ namespace InstallationManager
                     }
                     string msg = $"GetUpdateXML error: {Url} - {e.Message}";
                     LocalTrace(msg);
-                    RemoteTrace(msg);
+                    await RemoteTrace(msg);
                 }
                 await Task.Delay(new TimeSpan(0, 0, 5 * Retry));
                 Retry++;
@@ -530,7 +537,7 @@ namespace InstallationManager
                                             {
                                                 throw new Exception("There is not enough space on the disk to extract the file.");
                                             }
-                                            se.ExtractArchive(downloadFolder += ((updateType == "Test") ? "\\" + updateVersion : ""));
+                                            se.ExtractArchive(downloadFolder + ((updateType == "Test") ? "\\" + updateVersion : ""));
                                         }
                                         if (Verbose)
                                         {
@@ -678,7 +685,7 @@ namespace InstallationManager
 
                 msg = $"RunWeeklyUpdates: {count} {PRMDBVer} {CustomerNumber} {Server} {Database}";
                 Updater.LocalTrace(msg);
-                Updater.RemoteTrace(msg);
+                await Updater.RemoteTrace(msg);
 
                 // Start installation process
                 string installMgrFolder = new System.IO.DirectoryInfo(Assembly.GetExecutingAssembly().Location).Parent.FullName;
@@ -691,7 +698,7 @@ namespace InstallationManager
             catch (Exception e)
             {
                 Updater.LocalTrace($"RunWeeklyUpdates: {e.Message} ");
-                Updater.RemoteTrace($"RunWeeklyUpdates: {msg}{Environment.NewLine} -  {e.Message}");
+                await Updater.RemoteTrace($"RunWeeklyUpdates: {msg}{Environment.NewLine} -  {e.Message}");
                 throw;
             }
             finally
@@ -1260,7 +1267,7 @@ namespace InstallationManager
                 {
                     managerPath = "";
                 }
-                RunCommand(managerPath, newAutoUpgradeFile == null?"":newAutoUpgradeFile);
+                RunCommand(managerPath, newAutoUpgradeFile == null?"":$"\"{newAutoUpgradeFile}\"");
 
                 return (true, "Upgrade started");
             }
@@ -1322,7 +1329,10 @@ namespace InstallationManager
                 // Update Hotfix .7z
                 if (0 == Interlocked.Exchange(ref DownloadPRMupdatesCompleted, 1))
                 {
-                    await DownloadPRMupdates(new string[] { UpdateTypeLog, hotfixVersion });
+                    if (!(await DownloadPRMupdates(new string[] { UpdateTypeLog, hotfixVersion })).result)
+                    {
+                        Interlocked.Exchange(ref DownloadPRMupdatesCompleted, 0);
+                    }
                 }
                 XmlElement serverNode = Doc.DocumentElement.SelectSingleNode("//server") as XmlElement;
                 XmlElement clientNode = Doc.DocumentElement.SelectSingleNode("//client") as XmlElement;
@@ -1369,7 +1379,13 @@ namespace InstallationManager
                         }
                         else
                         {
-                            await DownloadUpdate(new string[] { UpdateTypeLog, hotfixVersion, downloadFolder, "true" });
+                            (bool result, string msg) = await DownloadUpdate(new string[] { UpdateTypeLog, hotfixVersion, downloadFolder, "true" });
+                            if (!result)
+                            {
+                                clientNode.SetAttribute("state", "5");
+                                clientNode.SetAttribute("status", FilterStatus(msg));
+                                break;
+                            }
                             // where is actual service not just prmappservice2390 (prmappservice2390-hotfix4)
                             int dwProcID = Process.GetCurrentProcess().Id;
                             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Service where ProcessId = " + dwProcID.ToString());
@@ -1387,7 +1403,12 @@ namespace InstallationManager
                             clientNode.SetAttribute("state", "3");
                             clientNode.SetAttribute("status", "Upgrade started");
 
-                            await RunUpdate(new string[] { UpdateTypeLog, hotfixVersion, downloadFolder, "true", server, database, AppServiceName, emailTo, clientinstallpath });
+                            (result, msg) = await RunUpdate(new string[] { UpdateTypeLog, hotfixVersion, downloadFolder, "true", server, database, AppServiceName, emailTo, clientinstallpath });
+                            if (!result)
+                            {
+                                clientNode.SetAttribute("state", "5");
+                                clientNode.SetAttribute("status", FilterStatus(msg));
+                            }
                         }
                         break;
                     case "3": // RunTest

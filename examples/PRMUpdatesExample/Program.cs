@@ -6,7 +6,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using InstallationManager;
 
@@ -55,11 +54,7 @@ static class Program
         }
         finally
         {
-            if (updater != null)
-            {
-                Thread.Sleep(method.ReturnType == typeof(void) ? 1000 : 0); // RemoteTrace is async void: let its post go before Close
-                updater.Close();
-            }
+            updater?.Close();
         }
         return 0;
     }
