@@ -29,6 +29,10 @@ namespace TorvoLio.Garvivex
             var feeScheduleFee = (FeeScheduleFee)DataObject.EO;
             var fs = feeScheduleFee.FeeSchedulePeriod.FeeSchedule;
             
+            // The key handed to "@FeeSchedulePeriodUid" is the fee's own Uid, not a period Uid.
+            feeScheduleFee.Context.FetchEntityList("LoadGarvivexFeeScheduleFee",
+                new object[] { "@FeeSchedulePeriodUid", feeScheduleFee.FeeScheduleFeeUid});
+
             // The picker binds through the GARVIVEX extension row, so one is created before binding
             // when the entry has none.
             if (feeScheduleFee.GarvivexFeeScheduleFeeFeeScheduleFee == null)
@@ -36,10 +40,6 @@ namespace TorvoLio.Garvivex
                 new GarvivexFeeScheduleFeeFactory(feeScheduleFee.Context)
                     .CreateObject(feeScheduleFee.FeeScheduleFeeUid);
             }
-
-            // The key handed to "@FeeSchedulePeriodUid" is the fee's own Uid, not a period Uid.
-            feeScheduleFee.Context.FetchEntityList("LoadGarvivexFeeScheduleFee",
-                new object[] { "@FeeSchedulePeriodUid", feeScheduleFee.FeeScheduleFeeUid});
             findRevenueGroup.Visible = fs.IsAmountAllowed;
         }
 

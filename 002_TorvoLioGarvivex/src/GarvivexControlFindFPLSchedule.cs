@@ -47,7 +47,7 @@ namespace TorvoLio.Garvivex
             textScheduleYear.Visible = true;
             // A blank or whitespace-only year adds no condition. Convert.ToInt32 accepts
             // surrounding spaces (" 2014 " gives 2014) but throws FormatException on other
-            // non-digits, or OverflowException above 2147483647.
+            // non-digits; the box takes at most four characters, so it cannot overflow.
             if (textScheduleYear.Text.Trim().Length > 0)
 			{
                 qualifier.AppendCondition("ScheduleYear",
@@ -167,6 +167,7 @@ namespace TorvoLio.Garvivex
             this.textScheduleYear.InputDataFormatting = iMedica.Prm.Client.UI.BaseControls.InputDataFormattingType.NumericOnly;
             this.textScheduleYear.Label = this.lblScheduleYear;
             this.textScheduleYear.Location = new System.Drawing.Point(94, 92);
+            this.textScheduleYear.MaxLength = 4;
             this.textScheduleYear.Name = "textScheduleYear";
             this.textScheduleYear.Size = new System.Drawing.Size(65, 21);
             this.textScheduleYear.TabIndex = 4;

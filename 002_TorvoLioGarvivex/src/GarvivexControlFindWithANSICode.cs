@@ -23,10 +23,15 @@ namespace TorvoLio.Garvivex
             // For user defined records, the name and ANSI code cannot be changed
             if (checkUserDefined.Checked)
             {
-                // Fields are only disabled here, never re-enabled, so a later non-user-defined
-                // load keeps them locked.
+                // Fields are disabled here and enabled again on the next load of a record that is
+                // not user defined.
                 this.textName.Enabled = false;
                 this.textBoxANSICode.Enabled = false;
+            }
+            else
+            {
+                this.textName.Enabled = true;
+                this.textBoxANSICode.Enabled = true;
             }
         }
     }

@@ -27,16 +27,16 @@ namespace TorvoLio.Garvivex
         {
             var eo = (InsurancePlan)dataObjectParm.EO;
 
+            // Reloads the GARVIVEX record by plan uid before base binding, so the checkboxes bound to
+            // GarvivexInsurancePlanInsurancePlan columns read stored values.
+            eo.Context.FetchEntityList("LoadGarvivexInsurancePlan", new object[] { "@InsurancePlanUid", eo.InsurancePlanUid });
+
             // Creates the GARVIVEX settings record only when the plan has none, so every plan has a row
             // for the GARVIVEX tab's bound columns before the base control binds.
             if (eo.GarvivexInsurancePlanInsurancePlan == null)
             {
                 new GarvivexInsurancePlanFactory(eo.Context).CreateObject(eo.InsurancePlanUid);
             }
-
-            // Reloads the GARVIVEX record by plan uid before base binding, so the checkboxes bound to
-            // GarvivexInsurancePlanInsurancePlan columns read stored values.
-            eo.Context.FetchEntityList("LoadGarvivexInsurancePlan", new object[] { "@InsurancePlanUid", eo.InsurancePlanUid });
 
             // Base initialization runs last, after the GARVIVEX record exists and is loaded.
             base.InitDOControl(dataObjectParm);

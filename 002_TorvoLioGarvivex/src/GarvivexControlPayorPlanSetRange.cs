@@ -1031,9 +1031,9 @@ namespace TorvoLio.Garvivex
 
             }
 
-            // The name uses the revenue group text whenever CPT is not checked, including when
-            // neither range type is checked.
-            if (radiobuttonCPTCode.Checked)
+            // The name uses the procedure text whenever Revenue Based is not checked, including when
+            // neither range type is checked, as RangeType below is then 0.
+            if (!radiobuttonRevenueBased.Checked)
                 sName = sName + FrProcedureText + " to " + ToProcedureText;
             else
                 sName = sName + FrRevenueGroupText + " to " + ToRevenueGroupText;

@@ -27,10 +27,11 @@ namespace TorvoLio.Garvivex
             base.LoadData();
 
             // Use AccountPeriod searching to get PayorPlanSet
+            findPayerPlanSet.Clear();
             if ( superbill != null && superbill.AccountUid != Guid.Empty  )
             {
                 // The period is chosen by ServiceDateStart, so a visit dated outside every period
-                // finds none and the field keeps its previous value.
+                // finds none and the field stays empty.
                 iMedica.Prm.BusinessObject.AccountPeriod accountPeriod = superbill.Account.GetAccountPeriod(superbill.ServiceDateStart);
                 if (accountPeriod != null)
                 {
@@ -40,14 +41,15 @@ namespace TorvoLio.Garvivex
         }
 
         /// <summary>
-        /// Refreshes the plan set before ReloadAccountObjects runs; clearing the account skips the
-        /// lookup and leaves the old plan set shown.
+        /// Refreshes the plan set before ReloadAccountObjects runs; clearing the account, or one with
+        /// no period for the visit's date, leaves the field empty.
         /// </summary>
         private void findAccount_SelectionChanged(object sender, EventArgs e)
         {
             using (new iMedica.Prm.Client.UI.BaseControls.PrmCursor(this))
             {
                 // Use AccountPeriod searching to get PayorPlanSet
+                findPayerPlanSet.Clear();
                 if (superbill.AccountUid != Guid.Empty)
                 {
                     iMedica.Prm.BusinessObject.AccountPeriod accountPeriod = superbill.Account.GetAccountPeriod(superbill.ServiceDateStart);

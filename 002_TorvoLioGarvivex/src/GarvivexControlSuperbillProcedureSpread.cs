@@ -29,14 +29,17 @@ namespace TorvoLio.Garvivex
 		public override void InitDOControl(PrmDataObject dataObjectParm) {
 			base.InitDOControl(dataObjectParm);
 
-			// garvivexSuperbillProcedure is assigned only when this control creates the row. For an
-			// existing row it stays null, so the handler below does nothing for it.
+			superbillProcedure.Context.FetchEntityList("LoadGarvivexSuperbillProcedure", new object[]{"@SuperbillProcedureUid", superbillProcedure.SuperbillProcedureUid});
+			
+			// garvivexSuperbillProcedure is the row this control creates, or the line's stored row, so
+			// the handler below recalculates the fee of either.
 			if (superbillProcedure.GarvivexSuperbillProcedureSuperbillProcedure == null) {
 				GarvivexSuperbillProcedureFactory cspf = new GarvivexSuperbillProcedureFactory(superbillProcedure.Context);
 				garvivexSuperbillProcedure = cspf.CreateObject(superbillProcedure.SuperbillProcedureUid);
 			}
-			
-			superbillProcedure.Context.FetchEntityList("LoadGarvivexSuperbillProcedure", new object[]{"@SuperbillProcedureUid", superbillProcedure.SuperbillProcedureUid});
+			else {
+				garvivexSuperbillProcedure = superbillProcedure.GarvivexSuperbillProcedureSuperbillProcedure;
+			}
 			
 			superbillProcedure.ProcedureFeeAllowedChanged += new EventHandler(procedureFeeAllowed_Changed);
 			

@@ -62,6 +62,7 @@ namespace TorvoLio.Garvivex
 
         private bool result = false;
         private bool changes = false;
+        private bool supressMessages;
 
         private Guid valueCodeUid = Guid.Empty;
         private int i;
@@ -116,6 +117,7 @@ namespace TorvoLio.Garvivex
         public bool ProcessCharges(bool supressMessages, WorkflowLog workflowLog)
         {
             WorkflowLog workflowLogContext = WorkflowLog.Create("GARVIVEX Superbill Charge Processor", workflowLog);
+            this.supressMessages = supressMessages;
 
             // The procedure collection is refreshed first so the counts and rows below reflect
             // current data.
@@ -585,7 +587,8 @@ namespace TorvoLio.Garvivex
 
             if (Superbill.SuperbillProcedureSuperbill.Count == 0)
             {
-                MessageBox.Show("There are no procedures to evaluate for FQHC Approval", chargeProcessorTitle);
+                if (!supressMessages)
+                    MessageBox.Show("There are no procedures to evaluate for FQHC Approval", chargeProcessorTitle);
                 workflowLogContext.Add("There are no procedures to evaluate for FQHC Approval");
                 return false;
             }
@@ -676,7 +679,8 @@ namespace TorvoLio.Garvivex
                 {
                     errMsg = "Cannot have more than one Secondary FQHC option per visit";
                 }
-                MessageBox.Show(errMsg, chargeProcessorTitle);
+                if (!supressMessages)
+                    MessageBox.Show(errMsg, chargeProcessorTitle);
                 workflowLogContext.Add(errMsg);
                 return false;
             }
@@ -844,10 +848,13 @@ namespace TorvoLio.Garvivex
                                             errMsg = strbldr.ToString();
 
 
-                                            MessageBox.Show(errMsg,
-                                                chargeProcessorTitle,
-                                                MessageBoxButtons.OK,
-                                                MessageBoxIcon.Warning);
+                                            if (!supressMessages)
+                                            {
+                                                MessageBox.Show(errMsg,
+                                                    chargeProcessorTitle,
+                                                    MessageBoxButtons.OK,
+                                                    MessageBoxIcon.Warning);
+                                            }
 
                                             workflowLogContext_loopInner.Add(errMsg);
                                         }
@@ -1025,10 +1032,13 @@ namespace TorvoLio.Garvivex
                                             strbldr.Append(". ");
                                             errMsg = strbldr.ToString();
 
-                                            MessageBox.Show(errMsg,
-                                                chargeProcessorTitle,
-                                                MessageBoxButtons.OK,
-                                                MessageBoxIcon.Warning);
+                                            if (!supressMessages)
+                                            {
+                                                MessageBox.Show(errMsg,
+                                                    chargeProcessorTitle,
+                                                    MessageBoxButtons.OK,
+                                                    MessageBoxIcon.Warning);
+                                            }
 
                                             workflowLogContext_loopInner.Add(errMsg);
                                         }
@@ -1054,7 +1064,7 @@ namespace TorvoLio.Garvivex
                                         procedureObj.ManuallySetFeeAllowed = true;
 
                                     procedureObj.ProcedureUid = cvras.ProcedureUid;
-                                    new GarvivexSuperbillProcedureFactory(procedureObj.Context).CreateObject(procedureObj.SuperbillProcedureUid);
+                                    new GarvivexSuperbillProcedureFactory(procedureObj.Context).CreateObject(procedureObj.SuperbillProcedureUid).AddedBy_FQHChargeProcessor = true;
 
 
                                     workflowLogContext_loopInner.Add(string.Format("ManuallySetFeeAllowed?: {0}", procedureObj.ManuallySetFeeAllowed));
@@ -1431,6 +1441,10 @@ namespace TorvoLio.Garvivex
                                 {
                                     minVsPctOnly = false;
                                     result = PayerPlanProcessingAggregate();
+                                    if (!result)
+                                    {
+                                        return false;
+                                    }
                                 }
                                 else if (ppsrv_rec.Each)
                                 {
@@ -1479,6 +1493,7 @@ namespace TorvoLio.Garvivex
             // plan type.
             aggArray[0] = nCurPVPID;
 
+            nTotalProcsFees = 0.00m;
             if (spAllocSetLoop.TotalChargeNull.HasValue)
             {
                 nTotalProcsFees = spAllocSetLoop.TotalCharge;
@@ -1719,11 +1734,14 @@ namespace TorvoLio.Garvivex
                 {
                     if ((clientMinVsPct == 0) || (clientMinVsPct == 2))
                     {
-                        MessageBox.Show("Invalid CoPay Methods assigned to Aggregate on the Payor Plan Set for " +
-                            sKeyVal + " - No Action by Charge Processor taken...",
-                            "Superbill Charge Processor Warning",
-                            MessageBoxButtons.OK,
-                            MessageBoxIcon.Warning);
+                        if (!supressMessages)
+                        {
+                            MessageBox.Show("Invalid CoPay Methods assigned to Aggregate on the Payor Plan Set for " +
+                                sKeyVal + " - No Action by Charge Processor taken...",
+                                "Superbill Charge Processor Warning",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Warning);
+                        }
                         return false;
                     }
                 }

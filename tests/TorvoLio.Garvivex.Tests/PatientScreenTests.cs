@@ -136,6 +136,23 @@ namespace TorvoLio.Garvivex.Tests
             }
         }
 
+        [Fact]
+        public void EarlierEffectiveDateTakesBackTheLatestHistoryIncomeInTheCheckedPayPeriod()
+        {
+            using (Host host = OpenParty(Complete().Append(Row(History, "AccountResponsiblePartySFHistoryUid", Id(20), "AccountResponsiblePartyUid", Party,
+                "SFEffectiveDate", "2024-01-15T00:00:00", "FamilySize", 3, "MonthlyIncome", 3250, "SFScheduleDetailUid", ClassB,
+                "SFCorporationUid", Carrier, "SFFormOfDeclarationUid", Declaration)).ToArray()))
+            {
+                PrmTextBox amount = host.Get<PrmTextBox>("textBoxPayPeriodIncome");
+                host.Get<PrmRadioButton>("prmPayPeriodWeekly").Checked = true;
+                Type(host, "textBoxPayPeriodIncome", "300");
+                Messages(() => host.Get<FindDateBox>("findDateSFEffectiveDate").Text = "06/01/2023");
+                Assert.Empty(Messages(() => host.Click("buttonOK")));
+                Assert.Equal("750.00", amount.Text);
+                Assert.Equal(3250m, decimal.Parse((string)host.Saved("GarvivexAccountResponsibleParty", "AccountResponsiblePartyUid", Party).Attribute("MonthlyIncome")));
+            }
+        }
+
         [Theory]
         [InlineData("CA", 3, "3125", "150", 5)]
         [InlineData("AK", 1, "1250", "80", 4)]
@@ -275,19 +292,22 @@ namespace TorvoLio.Garvivex.Tests
             }
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void G19_SlidingFeeCarrierPeriodRequiresPayorPlanSet(bool sfCarrier)
-        {
-            using (Host host = new Host(Row("AccountPeriod", "AccountPeriodUid", Id(1)),
+        /// <summary>Period 1, whose first plan by DisplayOrder is a sliding-fee carrier or not, and period 9 without insurance.</summary>
+        static Host Periods(bool sfCarrier) => new Host(Row("AccountPeriod", "AccountPeriodUid", Id(1)), Row("AccountPeriod", "AccountPeriodUid", Id(9)),
                 Row("AccountInsurance", "AccountInsuranceUid", Id(2), "AccountPeriodUid", Id(1), "DisplayOrder", 2, "PersonInsurancePlanUid", Id(5)),
                 Row("AccountInsurance", "AccountInsuranceUid", Id(3), "AccountPeriodUid", Id(1), "DisplayOrder", 1, "PersonInsurancePlanUid", Id(4)),
                 Row("PersonInsurancePlan", "PersonInsurancePlanUid", Id(4), "InsurancePlanUid", Id(6)),
                 Row("PersonInsurancePlan", "PersonInsurancePlanUid", Id(5), "InsurancePlanUid", Id(7)),
                 Row("GarvivexInsurancePlan", "InsurancePlanUid", Id(6), "SFCarrier", sfCarrier ? "true" : "false"),
                 Row("GarvivexInsurancePlan", "InsurancePlanUid", Id(7), "SFCarrier", sfCarrier ? "false" : "true"),
-                Row("GarvivexListPayorPlanSet", "PayorPlanSetUid", Id(8), "Name", "Sliding Fee A")))
+                Row("GarvivexListPayorPlanSet", "PayorPlanSetUid", Id(8), "Name", "Sliding Fee A"));
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void G19_SlidingFeeCarrierPeriodRequiresPayorPlanSet(bool sfCarrier)
+        {
+            using (Host host = Periods(sfCarrier))
             {
                 host.Open("GarvivexControlAccountPeriod", "AccountPeriod", Id(1).ToString());
                 var shown = Messages(() => host.Click("buttonOK"));
@@ -301,6 +321,20 @@ namespace TorvoLio.Garvivex.Tests
                 host.Get<FindTextControl>("findPayorPlanSetUid").LoadData(Id(8));
                 Assert.Empty(Messages(() => host.Click("buttonOK")));
                 Assert.Equal(Id(8).ToString(), (string)host.Saved("AccountPeriod", "AccountPeriodUid", Id(1)).Attribute("PayorPlanSetUid"));
+            }
+        }
+
+        [Fact]
+        public void ScreenInitialisedAgainForAPeriodWithoutInsuranceLeavesPayorPlanSetOptional()
+        {
+            using (Host host = Periods(true))
+            {
+                host.Open("GarvivexControlAccountPeriod", "AccountPeriod", Id(1).ToString());
+                FindTextControl planSet = host.Get<FindTextControl>("findPayorPlanSetUid");
+                Assert.True(planSet.Required);
+                var screen = host.First<Patient.GarvivexControlAccountPeriod>();
+                screen.InitDOControl(new iMedica.Prm.Client.Data.PrmDataObject(screen.DataObject.EO.Context.FindObject<iMedica.Prm.BusinessObject.AccountPeriod>(Id(9))), true);
+                Assert.False(planSet.Required);
             }
         }
     }

@@ -127,7 +127,15 @@ namespace TorvoLio.Garvivex.Tests
         public void TwoFqhcContractTypesOnOneVisitAreRefused()
         {
             using (Host host = new Host(FqhcVisit(1, 202, Item(61, 201, "ServiceSiteUid", Id(5)), Item(62, 202, "ServiceSiteUid", Id(5)))))
+            {
                 Assert.Equal(new[] { "Cannot have more than one FQHC option per visit" }, Refused(host));
+
+                // An unattended run suppresses the message and is refused all the same.
+                var processor = new GarvivexSuperbillChargeProcessor();
+                processor.Init(null, null);
+                processor.Superbill = new Neo.Core.ObjectContext(host.DataFile).FindObject<iMedica.Prm.BusinessObject.Superbill>(Id(10));
+                Assert.Empty(Messages(() => Assert.False(processor.ProcessCharges(true, iMedica.Framework.Reporting.WorkflowLog.Create("run", null)))));
+            }
         }
 
         [Fact]

@@ -85,6 +85,12 @@ namespace TorvoLio.Garvivex.Tests
                 Assert.Equal("40.00", (string)line.Attribute("ProcedureAllowed"));
                 Assert.Equal("100", (string)line.Attribute("InsurancePercent"));
                 Assert.Equal(RgMed.ToString(), (string)host.Saved("GarvivexSuperbillProcedure", "SuperbillProcedureUid", uid).Attribute("RevenueGroupUid"));
+
+                // The stored line, with its stored GARVIVEX row, runs the fee rule too.
+                host.Open("GarvivexControlSuperbillProcedureSpread", "SuperbillProcedure", uid.ToString());
+                host.Get<PrmTextBox>("textBoxProcedureAllowed").Text = "55.00";
+                host.Click("buttonOK");
+                Assert.Equal("40.00", (string)host.Saved("SuperbillProcedure", "SuperbillProcedureUid", uid).Attribute("ProcedureAllowed"));
             }
         }
 

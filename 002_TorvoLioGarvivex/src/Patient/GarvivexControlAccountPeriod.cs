@@ -24,6 +24,7 @@ namespace TorvoLio.Garvivex.Patient
             if (dataObject != null)
             {
                 iMedica.Prm.BusinessObject.AccountPeriod accountPeriod = dataObject.EO as iMedica.Prm.BusinessObject.AccountPeriod;
+                findPayorPlanSetUid.Required = false;
                 
                 // With no insurance rows the field stays optional.
                 if(accountPeriod.AccountInsuranceAccountPeriod.Count > 0)
@@ -36,8 +37,8 @@ namespace TorvoLio.Garvivex.Patient
                         iMedica.Prm.BusinessObject.GarvivexInsurancePlan garvivexInsurancePlan = accountInsurance.Context.GetObjectFromTable<iMedica.Prm.BusinessObject.GarvivexInsurancePlan>(accountInsurance.PersonInsurancePlan.InsurancePlanUid);
                         if (garvivexInsurancePlan != null )
                         {
-                            // Required is only ever set to true here, so reusing the control for a
-                            // non-flagged period leaves it required.
+                            // Required is cleared above for every period, so reusing the control for a
+                            // non-flagged period leaves it optional.
                             if (garvivexInsurancePlan.SFCarrier)
                             {
                                 findPayorPlanSetUid.Required = true;

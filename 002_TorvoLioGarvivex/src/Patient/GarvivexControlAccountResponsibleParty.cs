@@ -145,8 +145,8 @@ namespace TorvoLio.Garvivex.Patient
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one has no firstIn guard. Checking None blanks both
-        /// income boxes and recalculates. Unchecking only refreshes the field states.
+        /// Checking None blanks both income boxes and, after the first load, recalculates.
+        /// Unchecking only refreshes the field states.
         /// </summary>
         private void checkBoxNoIncome_CheckedChanged(object sender, EventArgs e)
         {
@@ -154,7 +154,10 @@ namespace TorvoLio.Garvivex.Patient
             {
                 textBoxPayPeriodIncome.Text = "";
                 textBoxAnnualIncome.Text = "";
-                GetSlidingFee(forceSFUpdate_Yes, displayOnly_No);
+                if (!firstIn)
+                {
+                    GetSlidingFee(forceSFUpdate_Yes, displayOnly_No);
+                }
             }
             
             RefreshSFFields();
@@ -309,7 +312,8 @@ namespace TorvoLio.Garvivex.Patient
                     if (SFEffectiveDateTime < SFEffectiveDateCheck)
                     {
                         this.numFamilySize.Value = garvivexAccountResponsiblePartySFHistory.FamilySize;
-                        this.textBoxPayPeriodIncome.Text = Convert.ToString(garvivexAccountResponsiblePartySFHistory.MonthlyIncome);
+                        garvivexAccountResponsibleParty.MonthlyIncome = garvivexAccountResponsiblePartySFHistory.MonthlyIncome;
+                        SetPerPayPeriodAmount(garvivexAccountResponsibleParty.MonthlyIncome, GetCheckedPayPeriodType());
                         this.checkBoxNoIncome.Checked = garvivexAccountResponsiblePartySFHistory.NoIncome;
                         this.findSlidingFeeCarrier.LoadData(garvivexAccountResponsiblePartySFHistory.SFCorporationUid);
                         this.findSlidingFeeCarrier.Modified = true;
@@ -472,10 +476,10 @@ namespace TorvoLio.Garvivex.Patient
             useSFClass = checkBoxUseSFClass.Checked;
             annualIncome = 0.00M;
 
-            // This is the same date-only normalisation as in SaveData. An empty date becomes today
-            // and is marked Modified.
+            // This is the same date-only normalisation as in SaveData. Except in a display-only
+            // pass, an empty date becomes today and is marked Modified.
             DateTime SFEffectiveDateTime = Convert.ToDateTime(this.findDateSFEffectiveDate.DateTimeValue.ToShortDateString());
-            if (SFEffectiveDateTime == Convert.ToDateTime("1/1/0001 12:00:00 AM"))
+            if (!displayOnly && SFEffectiveDateTime == Convert.ToDateTime("1/1/0001 12:00:00 AM"))
             {
                 this.findDateSFEffectiveDate.DateTimeValue = System.DateTime.Now;
                 SFEffectiveDateTime = Convert.ToDateTime(this.findDateSFEffectiveDate.DateTimeValue.ToShortDateString());
@@ -564,7 +568,7 @@ namespace TorvoLio.Garvivex.Patient
             else if (familySize > 0 )
             {
                 SFEffectiveDateTime = Convert.ToDateTime(this.findDateSFEffectiveDate.DateTimeValue.ToShortDateString());
-                if (SFEffectiveDateTime == Convert.ToDateTime("1/1/0001 12:00:00 AM"))
+                if (!displayOnly && SFEffectiveDateTime == Convert.ToDateTime("1/1/0001 12:00:00 AM"))
                 {
                     this.findDateSFEffectiveDate.DateTimeValue = System.DateTime.Now;
                     SFEffectiveDateTime = Convert.ToDateTime(this.findDateSFEffectiveDate.DateTimeValue.ToShortDateString());
@@ -830,7 +834,7 @@ namespace TorvoLio.Garvivex.Patient
                     parsedAmount = (MonthlyIncome);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth:
-                    parsedAmount = (MonthlyIncome * 12);
+                    parsedAmount = (MonthlyIncome / 2);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.Annually:
                 default:
