@@ -33,51 +33,51 @@ namespace TorvoLio.Garvivex
 			
 			// The GARVIVEX formats match on either the display name or a tag substring, so a renamed
 			// format type still routes here while its tag holds "e837i_garvivex" or "ub04_garvivex".
-			if ((((ListClaimFormatTypeBase) claimFormatType).Name == "GARVIVEX Electronic Institutional 837" ||  ((ListClaimFormatTypeBase) claimFormatType).Tag.Contains("e837i_garvivex")))
+			if (claimFormatType.Name == "GARVIVEX Electronic Institutional 837" || claimFormatType.Tag.Contains("e837i_garvivex"))
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory(( claimFormatType).Context).FindObject(Guid.Parse("E635C058-5B33-44C4-A132-60406943B8C4"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(Guid.Parse("E635C058-5B33-44C4-A132-60406943B8C4"));
 				}
 				args = (object[])base.getClaimBatchArray(selectedSuperbillList, InsuranceUids, InsuranceOrder, claimFormatType, claimClearingHouse);
 			}
-			else if (((ListClaimFormatTypeBase) claimFormatType).Name == "GARVIVEX Paper UB04" || ((ListClaimFormatTypeBase) claimFormatType).Tag.Contains("ub04_garvivex"))
+			else if (claimFormatType.Name == "GARVIVEX Paper UB04" || claimFormatType.Tag.Contains("ub04_garvivex"))
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory(( claimFormatType).Context).FindObject(new Guid("62F5EA0F-DF8C-46EF-A7B5-46ABCF99C2DF"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(new Guid("62F5EA0F-DF8C-46EF-A7B5-46ABCF99C2DF"));
 				}
 				// Paper formats build one claim batch inline; the page argument is clamped to at
 				// least 1, so an InsuranceOrder of 0 or less prints as order 1.
 				args = new object[] { new Guid[] {
-  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, ((ListClaimFormatTypeBase)  claimFormatType).ClaimFormatTypeUid, ((ListClaimClearingHouseBase)  claimClearingHouse).ClaimClearingHouseUid, Guid.Empty )
-				}, InsuranceOrder > 1 ? InsuranceOrder : 1, ((ListClaimFormLayoutBase)  claimFormLayout).ClaimFormLayoutUid };
+  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, claimFormatType.ClaimFormatTypeUid, claimClearingHouse.ClaimClearingHouseUid, Guid.Empty )
+				}, InsuranceOrder > 1 ? InsuranceOrder : 1, claimFormLayout.ClaimFormLayoutUid };
 			}
-			else if (((ListClaimFormatTypeBase) claimFormatType).Name == "Paper CMS-1500")
+			else if (claimFormatType.Name == "Paper CMS-1500")
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory(( claimFormatType).Context).FindObject(new Guid("2D9F2A0E-AB20-4DAE-A41E-2D540C8DD662"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(new Guid("2D9F2A0E-AB20-4DAE-A41E-2D540C8DD662"));
 				}
 				args = new object[] { new Guid[] {
-  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, ((ListClaimFormatTypeBase) claimFormatType).ClaimFormatTypeUid, ((ListClaimClearingHouseBase) claimClearingHouse).ClaimClearingHouseUid, Guid.Empty )
-				}, InsuranceOrder > 1 ? InsuranceOrder : 1,  ((ListClaimFormLayoutBase)  claimFormLayout).ClaimFormLayoutUid };
+  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, claimFormatType.ClaimFormatTypeUid, claimClearingHouse.ClaimClearingHouseUid, Guid.Empty )
+				}, InsuranceOrder > 1 ? InsuranceOrder : 1,  claimFormLayout.ClaimFormLayoutUid };
 			}
-			else if( ((ListClaimFormatTypeBase) claimFormatType).Name == "Paper UB04" )
+			else if( claimFormatType.Name == "Paper UB04" )
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory(( claimFormatType).Context).FindObject(new Guid("b897b0fb-611d-41fe-8816-b22f9ce306d2"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(new Guid("b897b0fb-611d-41fe-8816-b22f9ce306d2"));
 				}
 				args = new object[] { new Guid[] {
-  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, ((ListClaimFormatTypeBase) claimFormatType).ClaimFormatTypeUid, ((ListClaimClearingHouseBase) claimClearingHouse).ClaimClearingHouseUid, Guid.Empty )
-				}, InsuranceOrder > 1 ? InsuranceOrder : 1,  ((ListClaimFormLayoutBase) claimFormLayout).ClaimFormLayoutUid };
+  ClaimBatch.CreateClaimBatch(PrmApplication.RuntimeContext.Server, PrmApplication.RuntimeContext.CurrentUserGuid, base.GetGuidArray(selectedSuperbillList, "SuperbillUid"), InsuranceUids, InsuranceOrder, claimFormatType.ClaimFormatTypeUid, claimClearingHouse.ClaimClearingHouseUid, Guid.Empty )
+				}, InsuranceOrder > 1 ? InsuranceOrder : 1,  claimFormLayout.ClaimFormLayoutUid };
 			}
-			else if( ((ListClaimFormatTypeBase) claimFormatType).Name == "Electronic Institutional 837" )
+			else if( claimFormatType.Name == "Electronic Institutional 837" )
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory(( claimFormatType).Context).FindObject(new Guid("A8A458F6-5B39-4D05-B9E1-437FB57BAB1F"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(new Guid("A8A458F6-5B39-4D05-B9E1-437FB57BAB1F"));
 				}
 				// Electronic formats take their batch array from the base class rather than
 				// building a single batch here.
@@ -88,14 +88,14 @@ namespace TorvoLio.Garvivex
 			{
 				if (claimFormLayout == null)
 				{
-					claimFormLayout = new ListClaimFormLayoutFactory((claimFormatType).Context).FindObject(new Guid("D6BBF610-7A47-49AC-90B5-7964EB2A4058"));
+					claimFormLayout = new ListClaimFormLayoutFactory(claimFormatType.Context).FindObject(new Guid("D6BBF610-7A47-49AC-90B5-7964EB2A4058"));
 				}
 				args = (object[])base.getClaimBatchArray(selectedSuperbillList, InsuranceUids, InsuranceOrder, claimFormatType, claimClearingHouse);
 			}
 			// The assembly and type come from the layout, so a layout lookup that finds nothing
-			// fails here on the casts and member reads.
-			sAssemblyName = ((ListClaimFormLayoutBase) claimFormLayout).AssemblyName;
-			sTypeName = ((ListClaimFormLayoutBase) claimFormLayout).TypeName;
+			// fails here on the member reads.
+			sAssemblyName = claimFormLayout.AssemblyName;
+			sTypeName = claimFormLayout.TypeName;
 			return true;
 		}
 
@@ -107,12 +107,12 @@ namespace TorvoLio.Garvivex
 		{
 			// Both substrings must appear in the name, so "GARVIVEX Electronic Institutional 837" and
 			// "Electronic Institutional 837" both transmit.
-			if ( ((ListClaimFormatTypeBase) claimFormatType).Name.Contains("Electronic") 
-				&& ((ListClaimFormatTypeBase) claimFormatType).Name.Contains("837") )
+			if ( claimFormatType.Name.Contains("Electronic") 
+				&& claimFormatType.Name.Contains("837") )
 			{
 				sAssemblyName = "EDI837Xmitter";
 				sTypeName = "EDI837Xmitter.Xmitter";
-				string lcchName = ((ListClaimClearingHouseBase) lcch).Name;
+				string lcchName = lcch.Name;
 				// Clearing house checks run in order and the first match wins; unmatched names
 				// keep the generic Xmitter type.
 				if( lcchName.Contains("Practice") 
