@@ -208,10 +208,8 @@ namespace TorvoLio.Garvivex
             }
 
             InsurancePlan ip = accountInsurance.PersonInsurancePlan.InsurancePlan;
-            InsurancePlanBase insurancePlan = ip;
 
-            InsuranceCarrier insuranceCarrier = ip.InsuranceCarrier;
-            currentGarvivexIP = insurancePlan.GarvivexInsurancePlanInsurancePlan;
+            currentGarvivexIP = ip.GarvivexInsurancePlanInsurancePlan;
 
             if (sequenceNumber == 1)
             {
@@ -243,7 +241,7 @@ namespace TorvoLio.Garvivex
                 isMngCareInsCarrierPrimary = primaryGarvivexIP.MngCareInsCarrier;
             }
 
-            string payerTypeUid = "C";
+            string payerLetter = "C";
 
             bool carrierIsMedicare = false;
             bool carrierIsMedicareAdvantage = false;
@@ -266,15 +264,15 @@ namespace TorvoLio.Garvivex
             // Medicare; then Medicare (B); then a dental claim format (D). Anything else stays C.
             if (isFQHCCarrierPrimary && (!carrierIsMedicare && !carrierIsMedicareAdvantage))
             {
-                payerTypeUid = isMngCareInsCarrierPrimary ? "G" : "F";
+                payerLetter = isMngCareInsCarrierPrimary ? "G" : "F";
             }
             else if (carrierIsMedicare || carrierIsMedicareAdvantage)
             {
-                payerTypeUid = "B";
+                payerLetter = "B";
             }
             else if (insuranceCarrierPrimary.ElectronicClaimFormat != null && insuranceCarrierPrimary.ElectronicClaimFormat.ClaimFormatType != null && insuranceCarrierPrimary.ElectronicClaimFormat.ClaimFormatType.Name.Contains("Dental"))
             {
-                payerTypeUid = "D";
+                payerLetter = "D";
             }
 
             // The primary sequence always uses the primary type. The payer letter only selects the
@@ -284,22 +282,22 @@ namespace TorvoLio.Garvivex
                 primaryInsTypeUid = primaryPayerTypeUid;
             }
             else
-            if (payerTypeUid == "B")
+            if (payerLetter == "B")
             {
                 primaryInsTypeUid = medicarePartBTypeUid;
             }
             else
-            if (payerTypeUid == "G")
+            if (payerLetter == "G")
             {
                 primaryInsTypeUid = mngCareTypeUid;
             }
             else
-            if (payerTypeUid == "F")
+            if (payerLetter == "F")
             {
                 primaryInsTypeUid = fqhcTypeUid;
             }
             else
-            if (payerTypeUid == "D")
+            if (payerLetter == "D")
             {
                 primaryInsTypeUid = dentalType;
             }
@@ -310,7 +308,7 @@ namespace TorvoLio.Garvivex
 
             // The bypass flag counts only when the primary is Medicare or managed care. Otherwise
             // plan-set use is off.
-            if (isPayorPlanSetUsed && (payerTypeUid == "B" || isMngCareInsCarrierPrimary))
+            if (isPayorPlanSetUsed && (payerLetter == "B" || isMngCareInsCarrierPrimary))
             {
                 isPayorPlanSetUsed = true;
             }
@@ -327,9 +325,6 @@ namespace TorvoLio.Garvivex
                 return changes;
             }
 
-            // initialize variables
-            GarvivexInsuranceCarrier omapInsuranceCarrier = currentGarvivexIP.OMAPInsCarrier;
-            GarvivexInsuranceCarrier cpspInuranceCarrier = currentGarvivexIP.CPSPInsCarrier;
             // process charges for insurance carrier
             isFQHCCarrier = currentGarvivexIP.FQHCCarrier;
             isSlidingFeeCarrier = currentGarvivexIP.SFCarrier;
@@ -541,7 +536,7 @@ namespace TorvoLio.Garvivex
         protected decimal GetPatAlloc(decimal fee, decimal copay, decimal inspct)
         {
             decimal f_pattot = 0.00m;
-            decimal nInsAlloc = 0.00000m;
+            decimal nRemainder = 0.00000m;
 
             if (fee == 0.00m)
             {
@@ -549,13 +544,13 @@ namespace TorvoLio.Garvivex
             }
 
             f_pattot = copay;
-            nInsAlloc = (fee - copay);
+            nRemainder = (fee - copay);
 
             if (inspct != 100.00m)
             {
-                nInsAlloc = Math.Round((nInsAlloc *
+                nRemainder = Math.Round((nRemainder *
                     ((100.00m - inspct) / 100.00m)), 5);
-                f_pattot = f_pattot + nInsAlloc;
+                f_pattot = f_pattot + nRemainder;
             }
             return f_pattot;
         }
@@ -882,8 +877,7 @@ namespace TorvoLio.Garvivex
                                         procedureObj.ManuallySetFeeAllowed = true;
 
                                     procedureObj.ProcedureUid = cvras.ProcedureUid;
-                                    GarvivexSuperbillProcedure CSP = new GarvivexSuperbillProcedureFactory(procedureObj.Context).CreateObject(procedureObj.SuperbillProcedureUid);
-                                    CSP.AddedBy_FQHChargeProcessor = true;
+                                    new GarvivexSuperbillProcedureFactory(procedureObj.Context).CreateObject(procedureObj.SuperbillProcedureUid).AddedBy_FQHChargeProcessor = true;
 
 
                                     workflowLogContext_loopInner.Add(string.Format("ManuallySetFeeAllowed?: {0}", procedureObj.ManuallySetFeeAllowed));
@@ -1534,12 +1528,12 @@ namespace TorvoLio.Garvivex
                         }
                         else
                         {
-                            FeeScheduleFee rspftmpl_FS = sp_rec.Superbill.GetAllowedFeeScheduleFee(sp_rec.ProcedureUid);
-                            if (rspftmpl_FS != null)
+                            FeeScheduleFee allowedFeeScheduleFee = sp_rec.Superbill.GetAllowedFeeScheduleFee(sp_rec.ProcedureUid);
+                            if (allowedFeeScheduleFee != null)
                             {
-                                if (rspftmpl_FS.GarvivexFeeScheduleFeeFeeScheduleFee != null && rspftmpl_FS.GarvivexFeeScheduleFeeFeeScheduleFee.RevenueGroupUid != Guid.Empty)
+                                if (allowedFeeScheduleFee.GarvivexFeeScheduleFeeFeeScheduleFee != null && allowedFeeScheduleFee.GarvivexFeeScheduleFeeFeeScheduleFee.RevenueGroupUid != Guid.Empty)
                                 {
-                                    sRevenueGroup = rspftmpl_FS.GarvivexFeeScheduleFeeFeeScheduleFee.RevenueGroup.ExternalID;
+                                    sRevenueGroup = allowedFeeScheduleFee.GarvivexFeeScheduleFeeFeeScheduleFee.RevenueGroup.ExternalID;
                                 }
                             }
                         }
@@ -1573,7 +1567,7 @@ namespace TorvoLio.Garvivex
                             {
                                 // The first search looks for a specific (non-ALL) range under the
                                 // same plan type that covers this key.
-                                IEntityObjectList<GarvivexViewFindPayorPlanSetRange> rspsl =
+                                IEntityObjectList<GarvivexViewFindPayorPlanSetRange> matchingRanges =
                                    new GarvivexViewFindPayorPlanSetRangeFactory(Superbill.Context).FetchEntityList(
                                    "LoadGarvivexViewFindPayorPlanSetRangeSearch",
                                    new object[] {
@@ -1585,7 +1579,7 @@ namespace TorvoLio.Garvivex
                                    "@All", false
                                  });
 
-                                if (rspsl.Count > 0)
+                                if (matchingRanges.Count > 0)
                                 {
                                     // this is for just agg and none equal sign
                                     if (!minVsPctOnly)
@@ -1595,10 +1589,10 @@ namespace TorvoLio.Garvivex
                                     else
                                     {
                                         // if here ... set bFndRec from the loop ... TotalVsPct 
-                                        for (int i = 0; i < rspsl.Count; i++)
+                                        for (int i = 0; i < matchingRanges.Count; i++)
                                         {
-                                            GarvivexViewFindPayorPlanSetRange crtrl_rec = rspsl[i];
-                                            if (payorPlanSetRangeUid == crtrl_rec.PayorPlanSetRangeUid)
+                                            GarvivexViewFindPayorPlanSetRange matchingRange = matchingRanges[i];
+                                            if (payorPlanSetRangeUid == matchingRange.PayorPlanSetRangeUid)
                                             {
                                                 bFndRec = true;
                                                 break;
@@ -1611,7 +1605,7 @@ namespace TorvoLio.Garvivex
                                 // range under the same plan type.
                                 if (!bFndRec)
                                 {
-                                    rspsl =
+                                    matchingRanges =
                                        new GarvivexViewFindPayorPlanSetRangeFactory(Superbill.Context).FetchEntityList(
                                        "LoadGarvivexViewFindPayorPlanSetRangeSearch",
                                        new object[] {
@@ -1622,7 +1616,7 @@ namespace TorvoLio.Garvivex
                                        "@PayorPlanTypeEqual", true,
                                        "@All", true
                                      });
-                                    if (rspsl.Count > 0)
+                                    if (matchingRanges.Count > 0)
                                     {
                                         // this is for just agg and Each
                                         if (!minVsPctOnly)
@@ -1632,10 +1626,10 @@ namespace TorvoLio.Garvivex
                                         else
                                         {
                                             // if here set Totalsvspctonly
-                                            for (int i = 0; i < rspsl.Count; i++)
+                                            for (int i = 0; i < matchingRanges.Count; i++)
                                             {
-                                                GarvivexViewFindPayorPlanSetRange crtrl_rec = rspsl[i];
-                                                if (payorPlanSetRangeUid == crtrl_rec.PayorPlanSetRangeUid)
+                                                GarvivexViewFindPayorPlanSetRange matchingRange = matchingRanges[i];
+                                                if (payorPlanSetRangeUid == matchingRange.PayorPlanSetRangeUid)
                                                 {
                                                     bFndRec = true;
                                                     break;
@@ -1649,7 +1643,7 @@ namespace TorvoLio.Garvivex
                                             // specific range of a different plan type claims the
                                             // key. Any such range takes precedence and drops the
                                             // row from the group.
-                                            rspsl =
+                                            matchingRanges =
                                              new GarvivexViewFindPayorPlanSetRangeFactory(Superbill.Context).FetchEntityList(
                                              "LoadGarvivexViewFindPayorPlanSetRangeSearch",
                                              new object[] {
@@ -1660,12 +1654,12 @@ namespace TorvoLio.Garvivex
                                              "@PayorPlanTypeEqual", false,
                                              "@All", false
                                            });
-                                            if (rspsl.Count > 0)
+                                            if (matchingRanges.Count > 0)
                                             {
-                                                for (int i = 0; i < rspsl.Count; i++)
+                                                for (int i = 0; i < matchingRanges.Count; i++)
                                                 {
-                                                    GarvivexViewFindPayorPlanSetRange crtrl_rec = rspsl[i];
-                                                    if (payorPlanSetRangeUid != crtrl_rec.PayorPlanSetRangeUid)
+                                                    GarvivexViewFindPayorPlanSetRange matchingRange = matchingRanges[i];
+                                                    if (payorPlanSetRangeUid != matchingRange.PayorPlanSetRangeUid)
                                                     {
                                                         bFndRec = false;
                                                         break;
@@ -1801,12 +1795,12 @@ namespace TorvoLio.Garvivex
                     if (aggArray[jLoop] != Guid.Empty)
                     {
                         bFndRec = false;
-                        for (int pzLojng = 0; pzLojng < superBillProcsCount; pzLojng++)
+                        for (int spIndex = 0; spIndex < superBillProcsCount; spIndex++)
                         {
-                            SuperbillProcedure cspl_rec = Superbill.SuperbillProcedureSuperbill[pzLojng];
-                            if (cspl_rec.ProcedureUid != Guid.Empty)
+                            SuperbillProcedure groupedProcedure = Superbill.SuperbillProcedureSuperbill[spIndex];
+                            if (groupedProcedure.ProcedureUid != Guid.Empty)
                             {
-                                if (aggArray[jLoop] == cspl_rec.SuperbillProcedureUid)
+                                if (aggArray[jLoop] == groupedProcedure.SuperbillProcedureUid)
                                 {
                                     bFndRec = true;
                                     // Each grouped row gets a share of the group copay equal to
@@ -1815,7 +1809,7 @@ namespace TorvoLio.Garvivex
                                     // example, with charges 50, 50 and 100 (total 200) and nCoPay
                                     // 40.00, the shares are 0.25, 0.25 and 0.5, giving 10.00,
                                     // 10.00 and 20.00.
-                                    nPctOfTotal = Math.Round(Convert.ToDecimal(cspl_rec.TotalCharge) / nTotalProcsFees, 7);
+                                    nPctOfTotal = Math.Round(Convert.ToDecimal(groupedProcedure.TotalCharge) / nTotalProcsFees, 7);
                                     nAllowedAmt = Math.Round(nCoPay * nPctOfTotal, 2);
                                     
                                     nAmtSoFar = nAmtSoFar + nAllowedAmt;
@@ -1830,51 +1824,51 @@ namespace TorvoLio.Garvivex
                                             nAllowedAmt = nAllowedAmt + (nCoPay - nAmtSoFar);
                                     }
 
-                                    if (nAllowedAmt != cspl_rec.TotalAllowed)
+                                    if (nAllowedAmt != groupedProcedure.TotalAllowed)
                                     {
                                         // nAllowed is old schd C amt // nAllowedAmt is new amt
-                                        nAllowed = cspl_rec.ProcedureAllowed;
+                                        nAllowed = groupedProcedure.ProcedureAllowed;
                                         // From here on, nAllowedAmt is a per-unit amount, because
                                         // the row stores its allowed value per unit and its copay
                                         // as per-unit times Units. Units of zero would throw a
                                         // divide-by-zero exception here.
-                                        nAllowedAmt = Math.Round(Convert.ToDecimal(nAllowedAmt / Convert.ToDecimal(cspl_rec.Units)), 5);
+                                        nAllowedAmt = Math.Round(Convert.ToDecimal(nAllowedAmt / Convert.ToDecimal(groupedProcedure.Units)), 5);
                                         if (nAllowedAmt > nAllowed)
-                                            nAllowed = Math.Round(Convert.ToDecimal(nAllowedAmt / Convert.ToDecimal(cspl_rec.Units)), 5);
+                                            nAllowed = Math.Round(Convert.ToDecimal(nAllowedAmt / Convert.ToDecimal(groupedProcedure.Units)), 5);
 
                                         nPatAlloc = nAllowedAmt;
-                                        nInsAlloc = cspl_rec.TotalCharge - nPatAlloc;
-                                        if (cspl_rec.TotalCharge == 0)
+                                        nInsAlloc = groupedProcedure.TotalCharge - nPatAlloc;
+                                        if (groupedProcedure.TotalCharge == 0)
                                         {
                                             dInsPCT = 100.00m;
                                         }
                                         else
                                         {
-                                            dInsPCT = Math.Round(Convert.ToDecimal(nInsAlloc / cspl_rec.TotalCharge), 7) *
+                                            dInsPCT = Math.Round(Convert.ToDecimal(nInsAlloc / groupedProcedure.TotalCharge), 7) *
                                                 100.00m;
                                         }
 
                                         insPct = Convert.ToInt16(Math.Round(dInsPCT, 0));
-                                        if (!cspl_rec.InsurancePercentNull.HasValue) {
+                                        if (!groupedProcedure.InsurancePercentNull.HasValue) {
                                             alreadyDefInsPct = 0;
                                         } else {
-                                            alreadyDefInsPct = cspl_rec.InsurancePercentNull.Value;
+                                            alreadyDefInsPct = groupedProcedure.InsurancePercentNull.Value;
                                         }
-                                        if (!cspl_rec.FixedCopayAmountNull.HasValue)
+                                        if (!groupedProcedure.FixedCopayAmountNull.HasValue)
                                         {
                                             aggregatePayerPlanTypeIdenCopayAmt = 0.00m;
                                         }
                                         else
                                         {
-                                            aggregatePayerPlanTypeIdenCopayAmt = Convert.ToDecimal(cspl_rec.FixedCopayAmount);
+                                            aggregatePayerPlanTypeIdenCopayAmt = Convert.ToDecimal(groupedProcedure.FixedCopayAmount);
                                         }
-                                        if (!cspl_rec.ProcedureAllowedNull.HasValue)
+                                        if (!groupedProcedure.ProcedureAllowedNull.HasValue)
                                         {
                                             aggregateFee = 0.00m;
                                         }
                                         else
                                         {
-                                            aggregateFee = Math.Round(Convert.ToDecimal(cspl_rec.ProcedureAllowed), 2);
+                                            aggregateFee = Math.Round(Convert.ToDecimal(groupedProcedure.ProcedureAllowed), 2);
                                         }
 
                                         // If the stored percent, allowed fee and fixed copay
@@ -1892,15 +1886,15 @@ namespace TorvoLio.Garvivex
                                         {
                                             // update them on data change
                                             // check fee schedule update on SF
-                                            cspl_rec.ManuallySetFeeAllowed = true;
-                                            cspl_rec.InsurancePercent = 100;
-                                            cspl_rec.ProcedureAllowed = Math.Round(nAllowedAmt, 2);
-                                            cspl_rec.FixedCopayAmount = Math.Round(nAllowedAmt * cspl_rec.Units, 2);
+                                            groupedProcedure.ManuallySetFeeAllowed = true;
+                                            groupedProcedure.InsurancePercent = 100;
+                                            groupedProcedure.ProcedureAllowed = Math.Round(nAllowedAmt, 2);
+                                            groupedProcedure.FixedCopayAmount = Math.Round(nAllowedAmt * groupedProcedure.Units, 2);
 
                                             // Update this row's charge if its allowed amount is greater than its charge.
-                                            if (cspl_rec.ProcedureCharge < cspl_rec.ProcedureAllowed)
+                                            if (groupedProcedure.ProcedureCharge < groupedProcedure.ProcedureAllowed)
                                             {
-                                                cspl_rec.ProcedureCharge = cspl_rec.ProcedureAllowed;
+                                                groupedProcedure.ProcedureCharge = groupedProcedure.ProcedureAllowed;
                                             }
                                             changes = true;
                                             break;
