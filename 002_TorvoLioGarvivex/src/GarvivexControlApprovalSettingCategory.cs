@@ -300,9 +300,9 @@ namespace TorvoLio.Garvivex
             return new PrmDataObject(new iMedica.Prm.BusinessObject.GarvivexListApprovalSettingCategoryFactory(objectContext).FindObject(this.CategoryUid));
         }
 
-        private PrmDataObject PullRelChargeTicketObjectIntoContext(Guid RelChargeTicketUid, ObjectContext objectContext)
+        private PrmDataObject PullRelApprovalSettingObjectIntoContext(Guid relApprovalSettingUid, ObjectContext objectContext)
         {
-            return new PrmDataObject(new GarvivexRelApprovalSettingFactory(objectContext).FindObject(RelChargeTicketUid));
+            return new PrmDataObject(new GarvivexRelApprovalSettingFactory(objectContext).FindObject(relApprovalSettingUid));
         }
 
         private PrmDataObject PullListPanelObjectIntoContext(Guid panelUid, ObjectContext objectContext)

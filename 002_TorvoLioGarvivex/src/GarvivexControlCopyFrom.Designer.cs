@@ -46,13 +46,13 @@ namespace TorvoLio.Garvivex
 
 		#region Constructors
 
-		public GarvivexControlCopyFrom(string chargeTicketUidColumnName, Guid chargeTicketUid, Guid approvalPeriodUid)
+		public GarvivexControlCopyFrom(string copyToItemUidColumnName, Guid copyToItemUid, Guid approvalPeriodUid)
 			: base()
 		{
 			InitializeComponent();
 
-			_copyToItemUidColumnName = chargeTicketUidColumnName;
-			_copyToItemUid = chargeTicketUid;
+			_copyToItemUidColumnName = copyToItemUidColumnName;
+			_copyToItemUid = copyToItemUid;
 			_approvalPeriodUid = approvalPeriodUid;
 
 			// Default to this mode at first
@@ -131,40 +131,40 @@ namespace TorvoLio.Garvivex
 
 		private void CreateRelObject(IEntityObject eo, int DisplayOrder)
 		{
-			IEntityObject _eo = DataObject.Context.CreateObject(RelFactory.EntityMap.ObjectType, Guid.NewGuid());
+			IEntityObject relObject = DataObject.Context.CreateObject(RelFactory.EntityMap.ObjectType, Guid.NewGuid());
 
 			// First assign the culumn values...
-			_eo.SetProperty(_copyToItemUidColumnName, _copyToItemUid);
-			_eo.SetProperty("ApprovalPeriodUid", _approvalPeriodUid);
-			_eo.SetProperty("DisplayOrder", DisplayOrder.ToString());
+			relObject.SetProperty(_copyToItemUidColumnName, _copyToItemUid);
+			relObject.SetProperty("ApprovalPeriodUid", _approvalPeriodUid);
+			relObject.SetProperty("DisplayOrder", DisplayOrder.ToString());
 
 			if (_copyFromMode == CopyFromMode.Category)
-				_eo.SetProperty(CategoryUidColumnName, CategoryUid);
+				relObject.SetProperty(CategoryUidColumnName, CategoryUid);
 
 			// Then the control values
-			_eo.SetProperty("Description", textDescription.Text);
-			_eo.SetProperty("ContractTypeCodeUid", findTextContractTypeCode.SelectedGuid);
-			_eo.SetProperty("Rate", string.IsNullOrEmpty(tbEncounterRate.Text) ? null : tbEncounterRate.Text);
-			_eo.SetProperty("UseFeeSchedule", rbFeeSchedule.Checked ? 1 : 0);
-			_eo.SetProperty("UseAllowedAmount", rbAmountAllowed.Checked ? 1 : 0);
-			_eo.SetProperty("ServiceSiteUid", findTextServiceSite.SelectedGuid);
+			relObject.SetProperty("Description", textDescription.Text);
+			relObject.SetProperty("ContractTypeCodeUid", findTextContractTypeCode.SelectedGuid);
+			relObject.SetProperty("Rate", string.IsNullOrEmpty(tbEncounterRate.Text) ? null : tbEncounterRate.Text);
+			relObject.SetProperty("UseFeeSchedule", rbFeeSchedule.Checked ? 1 : 0);
+			relObject.SetProperty("UseAllowedAmount", rbAmountAllowed.Checked ? 1 : 0);
+			relObject.SetProperty("ServiceSiteUid", findTextServiceSite.SelectedGuid);
 
 			if (rbPostToFinancials.Checked)
-				_eo.SetProperty("PostingType", 0);
+				relObject.SetProperty("PostingType", 0);
 			else if (rbClaimReferenceOnly.Checked)
-				_eo.SetProperty("PostingType", 1);
+				relObject.SetProperty("PostingType", 1);
 			else
-				_eo.SetProperty("PostingType", 0);
+				relObject.SetProperty("PostingType", 0);
 
 			// Finally, the found object sets for each of the code link objects
 			// These blocks will need to be modified if different types are teid to this tab page
 			if ((eo is ListProcedure) || (eo is ViewFindProcedure))
-				_eo.SetProperty("ProcedureUid", (Guid)eo.GetProperty("ProcedureUid"));
+				relObject.SetProperty("ProcedureUid", (Guid)eo.GetProperty("ProcedureUid"));
 
 			// Hopefully we will never have to delete the empty rel from the enums
 			// because ti means that the EO no longer exists in that table its pointing to.
 			else
-				_eo.Delete();
+				relObject.Delete();
 		}
 
 		private void InitializeComponent()
@@ -444,8 +444,7 @@ namespace TorvoLio.Garvivex
 
 			foreach (SelectedItem detail in findTextProcedureCode.SelectedItems)
 			{
-				IEntityObject _eo = Context.GetObjectFromTable(findTextProcedureCode.FindTableName, detail.GuidKey);
-				CreateRelObject(_eo, ++nDisplayOrder);
+				CreateRelObject(Context.GetObjectFromTable(findTextProcedureCode.FindTableName, detail.GuidKey), ++nDisplayOrder);
 			}
 
 			return findTextProcedureCode.SelectedItems.Count;

@@ -60,14 +60,14 @@ namespace TorvoLio.Garvivex
             if (name == "UseAsDefault")
             {
                 handled = true;
-                var returnVal = false;
+                var useAsDefault = false;
                 var eo = (IEntityObject)o;
                 // A database null counts as false and shows blank, the same as an explicit false.
                 if (!eo.IsDBNullValue("UseAsDefault"))
                 {
-                    returnVal = (bool)eo.GetProperty("UseAsDefault");
+                    useAsDefault = (bool)eo.GetProperty("UseAsDefault");
                 }
-                if (!returnVal) return FALSE_VALUE; // space so that user doesn't see ascending descending indicator
+                if (!useAsDefault) return FALSE_VALUE; // space so that user doesn't see ascending descending indicator
                 return TRUE_VALUE;
             }
             return null;

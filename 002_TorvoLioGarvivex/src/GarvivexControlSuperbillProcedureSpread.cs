@@ -34,8 +34,7 @@ namespace TorvoLio.Garvivex
 			// garvivexSuperbillProcedure is the row this control creates, or the line's stored row, so
 			// the handler below recalculates the fee of either.
 			if (superbillProcedure.GarvivexSuperbillProcedureSuperbillProcedure == null) {
-				GarvivexSuperbillProcedureFactory cspf = new GarvivexSuperbillProcedureFactory(superbillProcedure.Context);
-				garvivexSuperbillProcedure = cspf.CreateObject(superbillProcedure.SuperbillProcedureUid);
+				garvivexSuperbillProcedure = new GarvivexSuperbillProcedureFactory(superbillProcedure.Context).CreateObject(superbillProcedure.SuperbillProcedureUid);
 			}
 			else {
 				garvivexSuperbillProcedure = superbillProcedure.GarvivexSuperbillProcedureSuperbillProcedure;

@@ -84,7 +84,7 @@ namespace TorvoLio.Garvivex
             // 
             // _textBoxNotes
             // 
-            this._textBoxNotes.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top));
+            this._textBoxNotes.Anchor = System.Windows.Forms.AnchorStyles.Top;
             this._textBoxNotes.Location = new System.Drawing.Point(120, 161);
             this._textBoxNotes.Size = new System.Drawing.Size(507, 57);
             // 
