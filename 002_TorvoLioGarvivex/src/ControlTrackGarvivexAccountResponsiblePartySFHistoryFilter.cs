@@ -56,8 +56,8 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 	public override void InitDOControl(iMedica.Prm.Client.Data.PrmDataObject dataObjectParm) {
 		base.InitDOControl(dataObjectParm);
 		
-		((iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheet) this._neoSpread).OperationMode = FarPoint.Win.Spread.OperationMode.Normal;
-		((iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheet) this._neoSpread).Spread.CellClick += new FarPoint.Win.Spread.CellClickEventHandler(Spread_CellClick);
+		this._neoSpread.OperationMode = FarPoint.Win.Spread.OperationMode.Normal;
+		this._neoSpread.Spread.CellClick += new FarPoint.Win.Spread.CellClickEventHandler(Spread_CellClick);
  }
 
  //#endregion
@@ -71,7 +71,7 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		iMedica.Prm.BusinessObject.ViewResponsiblePartyFactory responsiblepartyfactory = new iMedica.Prm.BusinessObject.ViewResponsiblePartyFactory(this.ParentDOForm.ObjectContext);
 		// FindUnique is expected to return a row; the title line below dereferences it without a
 		// null check.
-		_responsibleparty = (iMedica.Prm.BusinessObject.ViewResponsibleParty) responsiblepartyfactory.FindUnique("AccountResponsiblePartyUid = {0}", new object[]{_AccountResponsiblePartyUid});
+		_responsibleparty = responsiblepartyfactory.FindUnique("AccountResponsiblePartyUid = {0}", new object[]{_AccountResponsiblePartyUid});
 		this.ParentForm.Text = _responsibleparty.Name +" - "+ this.ParentForm.Text;
 	
 		// Runs only after the party key is set, because the fetch clause filters on it.
@@ -107,9 +107,9 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		// guards a builder that produced nothing.
 		if (Uty.IsStringEmpty( cfcbControls.FetchClause ))   return null;
 
-		GarvivexViewAccountResponsiblePartySFHistoryFactory  chcviewaccountresponsiblepartysfhistoryfactory = new GarvivexViewAccountResponsiblePartySFHistoryFactory (ParentDOForm.ObjectContext);
+		GarvivexViewAccountResponsiblePartySFHistoryFactory  factory = new GarvivexViewAccountResponsiblePartySFHistoryFactory (ParentDOForm.ObjectContext);
 
-		return chcviewaccountresponsiblepartysfhistoryfactory.Find( cfcbControls.FetchClause, cfcbControls.FetchParameters);
+		return factory.Find( cfcbControls.FetchClause, cfcbControls.FetchParameters);
 	}
 
 
@@ -118,10 +118,10 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 	#region UpdateFetch
 	public override IEntityObjectList UpdateFetch (Neo.Core.IEntityObjectList eoList, Neo.Core.IEntityObject eo) {
 		
-		GarvivexViewAccountResponsiblePartySFHistoryFactory  chcviewaccountresponsiblepartysfhistoryfactory = new GarvivexViewAccountResponsiblePartySFHistoryFactory (ParentDOForm.ObjectContext);
+		GarvivexViewAccountResponsiblePartySFHistoryFactory  factory = new GarvivexViewAccountResponsiblePartySFHistoryFactory (ParentDOForm.ObjectContext);
 		
 		// The result of this Find is discarded; eoList is returned unchanged.
-		chcviewaccountresponsiblepartysfhistoryfactory.Find( "AccountResponsiblePartyUid = {0}", new object[]{((GarvivexViewAccountResponsiblePartySFHistory) eo).AccountResponsiblePartyUid });
+		factory.Find( "AccountResponsiblePartyUid = {0}", new object[]{((GarvivexViewAccountResponsiblePartySFHistory) eo).AccountResponsiblePartyUid });
 		
 		return eoList;
 	}
@@ -130,7 +130,7 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 	protected override void OnLoad(EventArgs e) {
 		base.OnLoad (e);
 		
-		(this.NeoSpread as iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheetData).GetDataObjectValueMethod = new iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheetData.GetDataObjectValueDelegate(GetProperty);
+		this.NeoSpread.GetDataObjectValueMethod = new iMedica.Prm.Client.UI.BaseControls.PrmSpreadSingleSheetData.GetDataObjectValueDelegate(GetProperty);
 
 	}
 
@@ -156,12 +156,12 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		if (name == "NotFedSFQual") {
 			handled = true;
 			
-			bool bNoMedUnits = false;
+			bool bNotFedSFQual = false;
 			if (!((IEntityObject) o).IsDBNullValue("NotFedSFQual")) {
-				bNoMedUnits = (bool) ((IEntityObject) o).GetProperty("NotFedSFQual");
+				bNotFedSFQual = (bool) ((IEntityObject) o).GetProperty("NotFedSFQual");
 			}
 
-			if ( ! bNoMedUnits)
+			if ( ! bNotFedSFQual)
 				return " ";
 			else 
 				return "X";
@@ -169,12 +169,12 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		if (name == "RefusedFSMI") {
 			handled = true;
 			
-			bool bEstimated = false;
+			bool bRefusedFSMI = false;
 			if (!((IEntityObject) o).IsDBNullValue("RefusedFSMI")) {
-				bEstimated = (bool) ((IEntityObject) o).GetProperty("RefusedFSMI");
+				bRefusedFSMI = (bool) ((IEntityObject) o).GetProperty("RefusedFSMI");
 			}
 
-			if ( ! bEstimated)
+			if ( ! bRefusedFSMI)
 				return " ";
 			else 
 				return "X";
@@ -182,12 +182,12 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		if (name == "UseSFClass") {
 			handled = true;
 			
-			bool bEmpl = false;
+			bool bUseSFClass = false;
 			if (!((IEntityObject) o).IsDBNullValue("UseSFClass")) {
-				bEmpl = (bool) ((IEntityObject) o).GetProperty("UseSFClass");
+				bUseSFClass = (bool) ((IEntityObject) o).GetProperty("UseSFClass");
 			}
 
-			if ( ! bEmpl)
+			if ( ! bUseSFClass)
 				return " ";
 			else 
 				return "X";
@@ -200,12 +200,12 @@ public class ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter : iMedic
 		using(PrmCursor hourglass = new PrmCursor(this)){
 			
 			// Only the delete column triggers a delete; clicks on any other column do nothing.
-			if (XUtil.GetAttributeValue(((PrmSpreadSingleSheet) _neoSpread).GetColumnProperties(e.Column), "caption") == "X") {
+			if (XUtil.GetAttributeValue(_neoSpread.GetColumnProperties(e.Column), "caption") == "X") {
 			
 				// Deletes through a fresh context, not the form's own, then searches again so the
 				// grid drops the removed row.
 				using (ObjectContext context = PrmApplication.ApplicationContext.CreateDefaultObjectContext()) {
-					IEntityObject item = ((PrmSpreadSingleSheetData) _neoSpread).GetDataObjectForRow(e.Row);
+					IEntityObject item = _neoSpread.GetDataObjectForRow(e.Row);
 					context.GetObjectFromTable<GarvivexAccountResponsiblePartySFHistory>(item.GetPrimaryKeyValue<Guid>()).Delete();
 					context.SaveChanges();
 					Search();

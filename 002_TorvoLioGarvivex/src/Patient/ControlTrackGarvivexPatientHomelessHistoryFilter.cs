@@ -18,7 +18,7 @@ namespace TorvoLio.Garvivex.Patient
     public class ControlTrackGarvivexPatientHomelessHistoryFilter : ControlTrackingBase
     {
         private Guid _patientUid;
-        private Person _user;
+        private Person _patient;
 
         private IContainer components;
 
@@ -85,11 +85,11 @@ namespace TorvoLio.Garvivex.Patient
             base.LoadData();
 
             PersonFactory personFactory = new PersonFactory(ParentDOForm.ObjectContext);
-            _user = personFactory.FindUnique("PersonUid = {0}", _patientUid);
+            _patient = personFactory.FindUnique("PersonUid = {0}", _patientUid);
 
             // The patient's name goes before the existing title; if no person matches, "N/A" takes
             // its place so the title still shows the prefix.
-            ParentForm.Text = (_user != null) ? _user.Name + " - " + ParentForm.Text : "N/A - " + ParentForm.Text;
+            ParentForm.Text = (_patient != null) ? _patient.Name + " - " + ParentForm.Text : "N/A - " + ParentForm.Text;
 
             Search();
         }

@@ -407,7 +407,7 @@ namespace TorvoLio.Garvivex.Patient
 			this.buttonSFHistory.TabIndex = 24;
 			this.buttonSFHistory.Text = "History";
 			this.buttonSFHistory.UseVisualStyleBackColor = true;
-			this.buttonSFHistory.Click += new System.EventHandler(this.buttonHomelessHistory_Click);
+			this.buttonSFHistory.Click += new System.EventHandler(this.buttonSFHistory_Click);
 			// 
 			// findSlidingFeeCarrier
 			// 

@@ -56,7 +56,6 @@ namespace TorvoLio.Garvivex.Patient
         public override void InitDOControl(PrmDataObject dataObjectParm)
         {
             AccountResponsibleParty accountResponsibleParty = (AccountResponsibleParty)dataObjectParm.EO;
-            accountResponsibleParty = (AccountResponsibleParty)dataObjectParm.EO;
 
             // Each responsible party needs a Garvivex companion row before the base class binds
             // controls to it. A missing row is created here rather than left null.
@@ -105,7 +104,7 @@ namespace TorvoLio.Garvivex.Patient
             }
         }
 
-        private void buttonHomelessHistory_Click(object sender, EventArgs e)
+        private void buttonSFHistory_Click(object sender, EventArgs e)
         {
             using (var form = new FormTracking("Sliding Fee History", typeof(ControlTrackGarvivexAccountResponsiblePartySFHistoryFilter), new object[] { _accountResponsibleParty.AccountResponsiblePartyUid }))
             {
@@ -493,7 +492,7 @@ namespace TorvoLio.Garvivex.Patient
 
             // Work is skipped unless an input differs from the last committed values or a flag
             // forces it. displayOnly, NotFedSFQual and Refused always pass.
-            if ((annualIncome != (decimal)priorAnnualIncome ||
+            if ((annualIncome != priorAnnualIncome ||
                 familySize != priorFamilySize ||
                 tempDate != priorSFEffectiveDate ||
                 forceUpdate || notFedSFQual || refused || displayOnly || priorSFScheduleUid != findsfSchedule.SelectedGuid))
@@ -642,11 +641,11 @@ namespace TorvoLio.Garvivex.Patient
             return base.ValidateRequired();
         }
 
-        private void CheckedChanged(PrmRadioButton checkchanged, GarvivexAccountResponsibleParty.PayPeriodType payPeriodType)
+        private void PayPeriodCheckedChanged(PrmRadioButton radioButton, GarvivexAccountResponsibleParty.PayPeriodType payPeriodType)
         {
             // Unchecking a radio also raises CheckedChanged. Only the newly checked radio is acted
             // on.
-            if (!checkchanged.Checked)
+            if (!radioButton.Checked)
             {
                 return;
             }
@@ -667,27 +666,27 @@ namespace TorvoLio.Garvivex.Patient
 
         private void prmPayPeriodWeekly_CheckedChanged(object sender, EventArgs e)
         {
-            CheckedChanged(prmPayPeriodWeekly, GarvivexAccountResponsibleParty.PayPeriodType.Weekly);
+            PayPeriodCheckedChanged(prmPayPeriodWeekly, GarvivexAccountResponsibleParty.PayPeriodType.Weekly);
         }
 
         private void prmPayPeriodMonthly_CheckedChanged(object sender, EventArgs e)
         {            
-            CheckedChanged(prmPayPeriodMonthly, GarvivexAccountResponsibleParty.PayPeriodType.Monthly);
+            PayPeriodCheckedChanged(prmPayPeriodMonthly, GarvivexAccountResponsibleParty.PayPeriodType.Monthly);
         }
 
         private void prmPayPeriodAnnually_CheckedChanged(object sender, EventArgs e)
         {
-            CheckedChanged(prmPayPeriodAnnually, GarvivexAccountResponsibleParty.PayPeriodType.Annually);            
+            PayPeriodCheckedChanged(prmPayPeriodAnnually, GarvivexAccountResponsibleParty.PayPeriodType.Annually);            
         }
 
         private void prmPayPeriodEveryTwoWeeks_CheckedChanged(object sender, EventArgs e)
         {
-            CheckedChanged(prmPayPeriodEveryTwoWeeks, GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks);            
+            PayPeriodCheckedChanged(prmPayPeriodEveryTwoWeeks, GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks);            
         }
 
         private void prmPayPeriodTwiceAMonth_CheckedChanged(object sender, EventArgs e)
         {
-            CheckedChanged(prmPayPeriodTwiceAMonth, GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth);
+            PayPeriodCheckedChanged(prmPayPeriodTwiceAMonth, GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth);
         }
 
         /// <summary>
@@ -753,7 +752,7 @@ namespace TorvoLio.Garvivex.Patient
         private void SetPaymentPeriod(AccountResponsibleParty arp)
         {
             GarvivexAccountResponsibleParty garvivexAccountResponsibleParty = arp.GarvivexAccountResponsiblePartyAccountResponsibleParty;
-            decimal parsedMonthlyAmount = default(decimal);
+            decimal perPayPeriodAmount = default(decimal);
 
             // An unknown PayFrequency falls into the Weekly branch. For example, monthly 1300
             // gives 1300 * 12 / 52 = 300.00.
@@ -761,23 +760,23 @@ namespace TorvoLio.Garvivex.Patient
             {
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.Weekly:
                 default:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12 / 52;
+                    perPayPeriodAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12 / 52;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12 / 26;
+                    perPayPeriodAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12 / 26;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.Monthly:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome;
+                    perPayPeriodAmount = garvivexAccountResponsibleParty.MonthlyIncome;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome / 2;
+                    perPayPeriodAmount = garvivexAccountResponsibleParty.MonthlyIncome / 2;
                     break;
                 case (short)GarvivexAccountResponsibleParty.PayPeriodType.Annually:
-                    parsedMonthlyAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12;
+                    perPayPeriodAmount = garvivexAccountResponsibleParty.MonthlyIncome * 12;
                     break;
             }
 
-            textBoxPayPeriodIncome.Text = parsedMonthlyAmount.ToString("F2");
+            textBoxPayPeriodIncome.Text = perPayPeriodAmount.ToString("F2");
             prmPayPeriodWeekly.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.Weekly);
             prmPayPeriodEveryTwoWeeks.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks);
             prmPayPeriodMonthly.Checked = garvivexAccountResponsibleParty.IsPayPeriodType(GarvivexAccountResponsibleParty.PayPeriodType.Monthly);
@@ -821,28 +820,28 @@ namespace TorvoLio.Garvivex.Patient
 
         private void SetPerPayPeriodAmount(decimal MonthlyIncome, GarvivexAccountResponsibleParty.PayPeriodType payPeriod)
         {
-            decimal parsedAmount = default(decimal);
+            decimal perPayPeriodAmount = default(decimal);
             switch (payPeriod)
             {
                 case GarvivexAccountResponsibleParty.PayPeriodType.Weekly:
-                    parsedAmount = (MonthlyIncome * 3 / 13);
+                    perPayPeriodAmount = (MonthlyIncome * 3 / 13);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.EveryTwoWeeks:
-                    parsedAmount = (MonthlyIncome * 6 / 13);
+                    perPayPeriodAmount = (MonthlyIncome * 6 / 13);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.Monthly:
-                    parsedAmount = (MonthlyIncome);
+                    perPayPeriodAmount = (MonthlyIncome);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.TwiceAMonth:
-                    parsedAmount = (MonthlyIncome / 2);
+                    perPayPeriodAmount = (MonthlyIncome / 2);
                     break;
                 case GarvivexAccountResponsibleParty.PayPeriodType.Annually:
                 default:
-                    parsedAmount = (MonthlyIncome * 12);
+                    perPayPeriodAmount = (MonthlyIncome * 12);
                     break;
             }
 
-            textBoxPayPeriodIncome.Text = parsedAmount.ToString("F2");
+            textBoxPayPeriodIncome.Text = perPayPeriodAmount.ToString("F2");
         }
 
         /// <summary>

@@ -99,13 +99,13 @@ namespace Acme.Garvivex.Patient
 
         public override bool SaveData(bool bBypassRequiredCheck)
         {
-            GarvivexPatient chcpatient = patient.GarvivexPatientPatient;
+            GarvivexPatient garvivexPatient = patient.GarvivexPatientPatient;
             // A history row is written only when at least one of the four homeless properties
             // changed. Edits to other fields on the tab leave the history untouched.
-            if (chcpatient.IsModifiedProperty("Homeless")
-                || chcpatient.IsModifiedProperty("HomelessEffectiveDate")
-                || chcpatient.IsModifiedProperty("HomelessStatusUid")
-                || chcpatient.IsModifiedProperty("HomelessNote"))
+            if (garvivexPatient.IsModifiedProperty("Homeless")
+                || garvivexPatient.IsModifiedProperty("HomelessEffectiveDate")
+                || garvivexPatient.IsModifiedProperty("HomelessStatusUid")
+                || garvivexPatient.IsModifiedProperty("HomelessNote"))
             {
                 // Only one history command is queued per pending save. If SaveData runs again
                 // before the context flushes its commands, a second identical history row is not
