@@ -150,7 +150,7 @@ namespace InstallationManager
                 using (var response = await client?.PostAsync(Url, new StringContent(string.Format("\"{0}\"", json), System.Text.Encoding.UTF8, "application/json")))
                 {
                     response.EnsureSuccessStatusCode();
-                    var data = await response.Content.ReadAsStringAsync();
+                    await response.Content.ReadAsStringAsync();
                 }
             }
             catch (TaskCanceledException)
@@ -745,7 +745,7 @@ namespace InstallationManager
 
                 if (Updater.CheckForManagerUpdates(Updater.BaseURL, PRMDBVer, false, true).Result)
                 {
-                    int count = Updater.GetCurrentUpdates(Updater.BaseURL, Updater.DownloadFolder, PRMDBVer, true).Result;
+                    _ = Updater.GetCurrentUpdates(Updater.BaseURL, Updater.DownloadFolder, PRMDBVer, true).Result;
                 }
 
                 Updater.LocalTrace($"RunWeeklyUpdates: {Server} {Database} {Updater.DownloadFolder} ");
@@ -928,7 +928,7 @@ namespace InstallationManager
                 bool updatesAvailable = await Updater.CheckForManagerUpdates(Updater.BaseURL, Updater.AppVer, false, false);
                 if (updatesAvailable)
                 {
-                    int count = await Updater.GetCurrentUpdates(Updater.BaseURL, Updater.DownloadFolder, Updater.AppVer, true);
+                    await Updater.GetCurrentUpdates(Updater.BaseURL, Updater.DownloadFolder, Updater.AppVer, true);
                 }
                 Updater.UpdateXMLPrefix = "";
             }
@@ -1129,7 +1129,7 @@ namespace InstallationManager
             {
                 await Task.Delay(1);
                 string UpdateTypeLog = args[0];
-                string hotfixVersion = args[1];
+                string installVersion = args[1];
                 string DralanoFolder = args[2];
                 bool Verbose = args[3] == "true";
 
@@ -1139,13 +1139,13 @@ namespace InstallationManager
                     DralanoFolder = Updater.DralanoInstallationFolder;
                 }
 
-                if (!string.IsNullOrEmpty(hotfixVersion) && !DralanoFolder.Contains(hotfixVersion))
+                if (!string.IsNullOrEmpty(installVersion) && !DralanoFolder.Contains(installVersion))
                 {
-                    DralanoFolder = Path.Combine(DralanoFolder, hotfixVersion);
+                    DralanoFolder = Path.Combine(DralanoFolder, installVersion);
                 }
                 if (Verbose)
                 {
-                    Updater.LocalTrace($"ResetUpdate: " + Updater.BaseURL + " " + hotfixVersion + " " + DralanoFolder);
+                    Updater.LocalTrace($"ResetUpdate: " + Updater.BaseURL + " " + installVersion + " " + DralanoFolder);
                 }
 
                 if (Directory.Exists(DralanoFolder))
@@ -1173,7 +1173,7 @@ namespace InstallationManager
             {
                 await Task.Delay(1);
                 string UpdateTypeLog = args[0];
-                string hotfixVersion = args[1];
+                string installVersion = args[1];
                 string DralanoFolder = args[2];
                 string emailTo = args[3];
                 bool Verbose = args[4] == "true";
@@ -1185,13 +1185,13 @@ namespace InstallationManager
                     DralanoFolder = Updater.DralanoInstallationFolder;
                 }
 
-                if (!string.IsNullOrEmpty(hotfixVersion) && !DralanoFolder.Contains(hotfixVersion))
+                if (!string.IsNullOrEmpty(installVersion) && !DralanoFolder.Contains(installVersion))
                 {
-                    DralanoFolder = Path.Combine(DralanoFolder, hotfixVersion);
+                    DralanoFolder = Path.Combine(DralanoFolder, installVersion);
                 }
                 if (Verbose)
                 {
-                    Updater.LocalTrace($"RunTest: " + Updater.BaseURL + " " + hotfixVersion + " " + DralanoFolder);
+                    Updater.LocalTrace($"RunTest: " + Updater.BaseURL + " " + installVersion + " " + DralanoFolder);
                 }
 
                 RunCommand(DralanoFolder + "\\Installation\\NoUAC.Manager.exe", "sendemail " + emailTo + " AutoUpgrade RunTest");
@@ -1469,8 +1469,7 @@ namespace InstallationManager
         }
         static public string FilterStatus(string status)
         {
-            string filterStatus = status.Replace(@"\", "/").Replace("'", "");
-            return filterStatus;
+            return status.Replace(@"\", "/").Replace("'", "");
         }
         public static void RunCommand(string cmd, string args)
         {
